@@ -766,6 +766,7 @@ namespace Excel4Cytetia
             this.rbIndefintely.TabIndex = 202;
             this.rbIndefintely.Text = "Until password changes";
             this.rbIndefintely.UseVisualStyleBackColor = true;
+            this.rbIndefintely.Click += new System.EventHandler(this.rbIndefintely_Click);
             // 
             // rbMonth
             // 
@@ -776,6 +777,7 @@ namespace Excel4Cytetia
             this.rbMonth.TabIndex = 201;
             this.rbMonth.Text = "30 days";
             this.rbMonth.UseVisualStyleBackColor = true;
+            this.rbMonth.Click += new System.EventHandler(this.rbMonth_Click);
             // 
             // rbWeek
             // 

@@ -299,7 +299,7 @@ namespace Excel4Cytetia {
                 var startRow = 2;
                 foreach (var qw in queriesToRun) {
                     qw.Account.QueryObject.StartRow = startRow;
-                    success = qw.Account.QueryObject.RunQuery(qw, refreshClearQuery: true, queryScenario: QueryScenario.Executing_Query, wSheet: null);
+                    success = qw.Account.QueryObject.RunQuery(qw, true, QueryScenario.Executing_Query, null);
                     // Stops at the first failed account. The form then stays open, so the user can
                     // correct the query.
                     if (success == false) { break; }

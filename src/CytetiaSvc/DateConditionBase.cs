@@ -87,7 +87,7 @@ namespace Excel4Cytetia.CytetiaSvc
                 conditions.Add(new Compare()
                 {
                     LeftExpression = LeftExpression,
-                    Operator = Inverse ? Operator.NotEquals : Operator.Equals,
+                    Operator = Inverse ? Operator.NotEqual : Operator.Equal,
                     RightExpression = new ConstantExpression()
                     {
                         Value = id

@@ -35,7 +35,7 @@ namespace Excel4Cytetia.Logic
         /// Excluded from JSON, so Duplicate returns a copy whose account is null.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public CytetiaServiceV2.LoginComponent account;
+        public LoginComponent account;
         /// <summary>
         /// Create a clone of the object
         /// </summary>

@@ -271,9 +271,9 @@ namespace Excel4Cytetia.Logic
             string searchText = this.Text.ToLower();
 
             if(tv.TreeViewNodeSorter == null)
-                tv.TreeViewNodeSorter = new NodeSorter();
+                tv.TreeViewNodeSorter = new ListObjectNodeSorter();
 
-            (tv.TreeViewNodeSorter as NodeSorter).SearchText = searchText;
+            (tv.TreeViewNodeSorter as ListObjectNodeSorter).SearchText = searchText;
 
             Values.ForEach(v => {
                 // Reset first, so entries filtered out keep no node from an earlier search.

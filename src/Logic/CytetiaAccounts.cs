@@ -219,7 +219,7 @@ namespace Excel4Cytetia.Logic
 
             try
             {
-                var streamWriter = new StreamWriter(Utils.DataPath + "Accounts");
+                var streamWriter = new StreamWriter(ConfigFile);
                 streamWriter.Write(config.ToJson());
                 streamWriter.Close();
                 streamWriter.Dispose();

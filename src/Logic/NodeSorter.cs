@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Excel4Cytetia.Logic
 {
-    class NodeSorter : IComparer
+    class ListObjectNodeSorter : IComparer
     {
 
         public string SearchText { get; set; }

@@ -1078,7 +1078,7 @@ namespace Excel4Cytetia.Logic
                 RemoveUnExistentFields((IQueryWithFields)cq.Query, false);
 
                 BaseMessage[] reqs = new CountQuery[] { cq };
-                BaseResult[] res = CytetiaUtils.Execute(reqs, loginComponent);
+                Result[] res = CytetiaUtils.Execute(reqs, loginComponent);
                 return ((CountQueryResult)res[0]).Count;
             }
             catch

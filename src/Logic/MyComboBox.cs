@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace ExcelCytetia.Logic
+{
+    public class MyComboBox : ComboBox
+    {
+        public void Clear()
+        {
+            Items.Clear();
+            Text = "";
+        }
+    }
+}
