@@ -79,9 +79,9 @@ namespace Excel4Cytetia
         }
 
         /// <summary>
-        /// A SOAP fault's text without the fault wrapping: "System.Web.Services.Protocols.SoapException:
-        /// Server was unable to process request. ---> System.Exception: Wrong password\n   at ..."
-        /// gives "Wrong password".
+        /// The innermost message without exception type names and stack trace:
+        /// "System.Web.Services.Protocols.SoapException: Server was unable to process request. --->
+        /// System.Exception: Wrong password\n   at ..." gives "Wrong password".
         /// </summary>
         public static string GetErrorMessage(string msg)
         {
@@ -90,10 +90,7 @@ namespace Excel4Cytetia
             int arrow = msg.LastIndexOf("--->", StringComparison.Ordinal);
             if (arrow >= 0)
                 msg = msg.Substring(arrow + 4);
-            msg = Regex.Replace(msg, @"^\s*System\.Web\.Services\.Protocols\.SoapException:\s*", "");
-            msg = Regex.Replace(msg, @"^\s*Server was unable to process request\.\s*", "");
-            if (arrow >= 0)
-                msg = Regex.Replace(msg, @"^\s*[\w.]+:\s", "");
+            msg = Regex.Replace(msg, @"^\s*[\w.]*Exception:\s*", "");
             Match stack = Regex.Match(msg, @"\r?\n\s*(at |--- End of)");
             if (stack.Success)
                 msg = msg.Substring(0, stack.Index);

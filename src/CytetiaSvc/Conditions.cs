@@ -179,6 +179,12 @@ namespace Excel4Cytetia.CytetiaSvc
         {
             LeftExpression = fe;
         }
+
+        public override string ToString()
+        {
+            ConstantExpression constant = RightExpression as ConstantExpression;
+            return String.Format("{0} {1} {2}", LeftExpression, Operator.ToString().Spacify(), constant != null ? constant.Value : RightExpression);
+        }
     }
 
     public partial class FieldExpression

@@ -60,10 +60,17 @@ namespace CytetiaServer
         /// <summary>Starts the server on the port (0: a free one) with the data file (null: data.json beside the program).</summary>
         public static Server Start(int port, string dataFile = null)
         {
-            var server = new Server
+            if (dataFile == null)
             {
-                Data = DataStore.Load(dataFile ?? Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "data.json"))
-            };
+                // Beside the program; a test runner may have shadow-copied it, so also its code base and the app base.
+                dataFile = new[]
+                {
+                    Path.GetDirectoryName(typeof(Server).Assembly.Location),
+                    Path.GetDirectoryName(new Uri(typeof(Server).Assembly.CodeBase).LocalPath),
+                    AppDomain.CurrentDomain.BaseDirectory
+                }.Select(d => Path.Combine(d, "data.json")).FirstOrDefault(File.Exists) ?? "data.json";
+            }
+            var server = new Server { Data = DataStore.Load(dataFile) };
             for (int attempt = 0; ; attempt++)
             {
                 int p = port;

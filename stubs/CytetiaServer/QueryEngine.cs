@@ -281,6 +281,8 @@ namespace CytetiaServer
         public const int DefaultLimit = 100;
         static readonly string[] PseudoFields = { "Id", "TypeName", "ViewInCytetia" };
         readonly DataStore data;
+        // The keys of each In sub-query, computed once per request rather than once per record.
+        readonly Dictionary<object, HashSet<string>> inKeys = new Dictionary<object, HashSet<string>>();
 
         public QueryEngine(DataStore data)
         {
@@ -608,7 +610,10 @@ namespace CytetiaServer
         /// <summary>The keys an In matches: the sub-query's first field (or Id) of each match, or a ';' separated constant.</summary>
         HashSet<string> InKeys(object rightExpression)
         {
-            var keys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            HashSet<string> keys;
+            if (rightExpression != null && inKeys.TryGetValue(rightExpression, out keys)) return keys;
+            keys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            if (rightExpression != null) inKeys[rightExpression] = keys;
             var qe = rightExpression as QueryExpression;
             if (qe != null)
             {

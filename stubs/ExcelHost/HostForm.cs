@@ -20,8 +20,9 @@ namespace ExcelHost
         private readonly DataGridView grid = new DataGridView
         {
             Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
-            ShowCellToolTips = true, RowHeadersWidth = 60
+            ShowCellToolTips = false, RowHeadersWidth = 60
         };
+        private readonly ToolTip commentTip = new ToolTip { ShowAlways = true };
 
         [STAThread]
         private static void Main(string[] args)
@@ -40,8 +41,8 @@ namespace ExcelHost
         {
             this.app = app;
             this.runtime = runtime;
-            Width = 1100;
-            Height = 700;
+            Width = 1000;
+            Height = 650;
 
             var menu = new MenuStrip { Dock = DockStyle.Top };
             menu.Items.Add("Open...", null, (s, e) => OpenWorkbook());
@@ -75,6 +76,9 @@ namespace ExcelHost
                         app.DoubleClick();
                     });
             };
+            // Comments show as a tooltip of the cell under the mouse.
+            grid.CellMouseEnter += (s, e) => commentTip.SetToolTip(grid,
+                e.RowIndex >= 0 && e.ColumnIndex >= 0 ? grid[e.ColumnIndex, e.RowIndex].ToolTipText : "");
             FormClosed += (s, e) => runtime.Unload();
 
             Controls.Add(grid);

@@ -545,11 +545,10 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     /// <summary>The stand-in's sheets never hold pivot tables.</summary>
-    public class PivotTables : IEnumerable
+    public class PivotTables
     {
         public int Count { get { return 0; } }
         public PivotTable Item(object Index) { throw new COMException("No pivot table with that index."); }
-        public IEnumerator GetEnumerator() { return new PivotTable[0].GetEnumerator(); }
     }
 
     public class PivotTable
