@@ -25,7 +25,7 @@ namespace Excel4Cytetia
             // 
             this.lblMessage.Location = new System.Drawing.Point(12, 12);
             this.lblMessage.Name = "lblMessage";
-            this.lblMessage.Size = new System.Drawing.Size(410, 60);
+            this.lblMessage.Size = new System.Drawing.Size(410, 80);
             this.lblMessage.TabIndex = 0;
             this.lblMessage.Text = "Worksheet '{0}' holds queries for several accounts, but multiple accounts are not enabled.\n\n" +
                 "Use only the first query (the others are removed from the sheet), or enable multiple accounts and keep all queries.";
@@ -33,7 +33,7 @@ namespace Excel4Cytetia
             // btnFirstQuery
             // 
             this.btnFirstQuery.DialogResult = System.Windows.Forms.DialogResult.Ignore;
-            this.btnFirstQuery.Location = new System.Drawing.Point(12, 82);
+            this.btnFirstQuery.Location = new System.Drawing.Point(12, 100);
             this.btnFirstQuery.Name = "btnFirstQuery";
             this.btnFirstQuery.Size = new System.Drawing.Size(130, 25);
             this.btnFirstQuery.TabIndex = 1;
@@ -43,7 +43,7 @@ namespace Excel4Cytetia
             // btnAllQueries
             // 
             this.btnAllQueries.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnAllQueries.Location = new System.Drawing.Point(148, 82);
+            this.btnAllQueries.Location = new System.Drawing.Point(148, 100);
             this.btnAllQueries.Name = "btnAllQueries";
             this.btnAllQueries.Size = new System.Drawing.Size(180, 25);
             this.btnAllQueries.TabIndex = 2;
@@ -53,7 +53,7 @@ namespace Excel4Cytetia
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(347, 82);
+            this.btnCancel.Location = new System.Drawing.Point(347, 100);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 3;
@@ -66,7 +66,7 @@ namespace Excel4Cytetia
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(434, 119);
+            this.ClientSize = new System.Drawing.Size(434, 137);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnAllQueries);
             this.Controls.Add(this.btnFirstQuery);

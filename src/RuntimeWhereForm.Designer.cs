@@ -42,7 +42,7 @@ namespace Excel4Cytetia
             this.tvConditions.Location = new System.Drawing.Point(12, 30);
             this.tvConditions.Name = "tvConditions";
             this.tvConditions.ShowNodeToolTips = true;
-            this.tvConditions.Size = new System.Drawing.Size(660, 150);
+            this.tvConditions.Size = new System.Drawing.Size(736, 150);
             this.tvConditions.TabIndex = 1;
             this.tvConditions.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvConditions_AfterSelect);
             // 
@@ -54,7 +54,7 @@ namespace Excel4Cytetia
             this.pnlEditor.Controls.Add(this.ucCE1);
             this.pnlEditor.Location = new System.Drawing.Point(12, 186);
             this.pnlEditor.Name = "pnlEditor";
-            this.pnlEditor.Size = new System.Drawing.Size(660, 110);
+            this.pnlEditor.Size = new System.Drawing.Size(736, 110);
             this.pnlEditor.TabIndex = 2;
             // 
             // ucCE1
@@ -71,7 +71,7 @@ namespace Excel4Cytetia
             // btnRun
             // 
             this.btnRun.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnRun.Location = new System.Drawing.Point(516, 304);
+            this.btnRun.Location = new System.Drawing.Point(592, 304);
             this.btnRun.Name = "btnRun";
             this.btnRun.Size = new System.Drawing.Size(75, 25);
             this.btnRun.TabIndex = 3;
@@ -83,7 +83,7 @@ namespace Excel4Cytetia
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(597, 304);
+            this.btnCancel.Location = new System.Drawing.Point(673, 304);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 4;
@@ -95,7 +95,7 @@ namespace Excel4Cytetia
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(684, 341);
+            this.ClientSize = new System.Drawing.Size(760, 341);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnRun);
             this.Controls.Add(this.pnlEditor);
