@@ -52,7 +52,7 @@ namespace Excel4Cytetia.Tests
 
         public static void Press(Form form, string buttonText)
         {
-            form.Controls.Find("", true).Concat(All(form)).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
+            All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
         }
 
         private static IEnumerable<Control> All(Control c)
