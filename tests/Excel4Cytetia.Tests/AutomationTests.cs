@@ -43,17 +43,9 @@ namespace Excel4Cytetia.Tests
             return ws.Range[address].Value;
         }
 
-        /// <summary>Clicks a button of a dialog (Dialogs.Press fails here: Controls.Find("") throws on Mono).</summary>
-        private static void Press(Control c, string text)
-        {
-            Func<Control, IEnumerable<Control>> all = null;
-            all = p => p.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
-            all(c).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
-        }
-
         private static void LogOutByRibbon()
         {
-            using (new Dialogs(f => Press(f, "OK")))
+            using (new Dialogs(f => Dialogs.Press(f, "OK")))
             {
                 AddIn.Click("Logout");
             }
@@ -136,7 +128,7 @@ namespace Excel4Cytetia.Tests
             using (new Dialogs(f =>
             {
                 labels = new[] { "lblTitle", "lblVersion", "lblBuild" }.Select(n => Dialogs.Find<Label>(f, n).Text).ToArray();
-                Press(f, "OK");
+                Dialogs.Press(f, "OK");
             }))
             {
                 AddIn.Click("About");
