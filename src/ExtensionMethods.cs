@@ -132,9 +132,14 @@ namespace Excel4Cytetia
             foreach (string name in path)
             {
                 Entity ent = value as Entity;
+                EntityId id = value as EntityId;
                 FieldValue fv = ent == null || ent.Values == null ? null : ent.Values.FirstOrDefault(v => v.FieldName == name);
-                value = fv == null ? null : fv.Value;
+                // "Project.Id" and "Project.TypeName" are asked as plain "Project", which comes back as an EntityId.
+                value = id != null ? (name == "Id" ? id.Value : name == "TypeName" ? id.TypeName : null) : fv == null ? null : fv.Value;
             }
+            // A plain reference asked together with its sub-fields comes back as the referenced record.
+            if (value is Entity)
+                value = ((Entity)value).GetFieldValue(new[] { "Id" }, null, null, false, targetUnit, false, false, null)[0];
 
             if (type == FieldType.Duration || value is Duration)
             {
@@ -193,7 +198,7 @@ namespace Excel4Cytetia
         /// <summary>
         /// Working time: a day is 8 hours, a week 5 days, a month 20 days.
         /// </summary>
-        private static double HoursPer(DurationUnit unit)
+        public static double HoursPer(DurationUnit unit)
         {
             switch (unit)
             {

@@ -544,6 +544,9 @@ namespace Excel4Cytetia.Logic
             pnlWhere.Controls.Clear();
             LoadOperators(field);
             SetOperaor(fromCondition);
+            // Records the field and operator the controls below are built for, so that picking
+            // another operator of this field builds its own controls.
+            PreventReloadingControls(field);
 
             if (field != null)
             {

@@ -4,7 +4,7 @@ using Excel4Cytetia.CytetiaSvc;
 
 namespace Excel4Cytetia.Logic
 {
-    // Wire shape: a Compare with a double constant in hours (minutes / 60, hours, days * 24, weeks * 168, months * 720).
+    // Wire shape: a Compare with a double constant in hours (working time, as ExtensionMethods.HoursPer counts it).
     /// <summary>
     /// A number and a duration unit; the value is turned into hours, so an edited condition comes
     /// back in hours.
@@ -24,19 +24,7 @@ namespace Excel4Cytetia.Logic
         public override object ParseValue(params Control[] controls)
         {
             double value = (double)((NumericUpDown)controls[0]).Value;
-            switch ((DurationUnit)((ComboBox)controls[1]).SelectedItem)
-            {
-                case DurationUnit.Minutes:
-                    return value / 60;
-                case DurationUnit.Days:
-                    return value * 24;
-                case DurationUnit.Weeks:
-                    return value * 168;
-                case DurationUnit.Months:
-                    return value * 720;
-                default:
-                    return value;
-            }
+            return value * ExtensionMethods.HoursPer((DurationUnit)((ComboBox)controls[1]).SelectedItem);
         }
 
         public override ICondition GetCondition(Panel pnlWhere, string op)

@@ -242,7 +242,8 @@ namespace CytetiaServer
             }
             else
             {
-                fd = new FieldDescription();
+                // A MultiPickList field is described as a reference field (the add-in casts it so), without referenced entities.
+                fd = f.Type == "MultiPickList" ? new EntityFieldDescription { ReferencedEntities = new string[0] } : new FieldDescription();
                 switch (f.Type)
                 {
                     case "String": presentation = "Text"; break;
