@@ -137,9 +137,6 @@ namespace Excel4Cytetia
                 // "Project.Id" and "Project.TypeName" are asked as plain "Project", which comes back as an EntityId.
                 value = id != null ? (name == "Id" ? id.Value : name == "TypeName" ? id.TypeName : null) : fv == null ? null : fv.Value;
             }
-            // A plain reference asked together with its sub-fields comes back as the referenced record.
-            if (value is Entity)
-                value = ((Entity)value).GetFieldValue(new[] { "Id" }, null, null, false, targetUnit, false, false, null)[0];
 
             if (type == FieldType.Duration || value is Duration)
             {

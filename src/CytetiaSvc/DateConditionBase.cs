@@ -321,6 +321,10 @@ namespace Excel4Cytetia.CytetiaSvc
                     // WeekStartsOn is added as an int offset from Sunday. With an offset of 1 on
                     // Wednesday 15 May, This_Week runs from Monday 13 May to Sunday 19 May.
                     relAdjust += (int)account.CalendarInfo.WeekStartsOn;
+                    // Before the start day in the Sunday-based week (a Sunday when weeks start on
+                    // Monday), today belongs to the week that started the week before.
+                    if ((int)DateTime.Today.DayOfWeek < (int)account.CalendarInfo.WeekStartsOn)
+                        relAdjust -= 7;
                     lowerBound = fisrtDayOfThisWeek.AddDays(relAdjust);
                     upperBound = fisrtDayOfThisWeek.AddDays(7 + relAdjust);
                     break;
