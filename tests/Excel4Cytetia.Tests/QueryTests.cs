@@ -28,10 +28,7 @@ namespace Excel4Cytetia.Tests
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Private).Invoke(cb, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>
-        /// Runs an action that opens dialogs, each handed to the next step; a failing step closes its dialog and
-        /// fails the test. Gives the texts of the dialogs seen.
-        /// </summary>
+        /// <summary>Runs an action that opens dialogs, one step each; a failing step closes its dialog and fails the test.</summary>
         static List<string> Use(Action open, params Action<Form>[] steps)
         {
             Exception failure = null;
