@@ -50,7 +50,7 @@ namespace Excel4Cytetia.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        public static void Press(Form form, string buttonText)
+        public static void Press(Control form, string buttonText)
         {
             All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
         }

@@ -44,16 +44,6 @@ namespace Excel4Cytetia.Tests
             }
         }
 
-        static void Press(Control c, string text)
-        {
-            All(c).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-        }
-
         static void Run(Form f) { Dialogs.Find<Button>(f, "btnSearch").PerformClick(); }
 
         static void Wait(Func<bool> done)
@@ -211,8 +201,8 @@ namespace Excel4Cytetia.Tests
                 var lb = Dialogs.Find<ListBox>(search, "lbResults");
                 Wait(() => lb.Items.Count > 0);
                 lb.SelectedIndex = lb.Items.Cast<KeyValuePair<string, object>>().ToList().FindIndex(kv => kv.Key == "Bob Brown");
-                Press(search, "Select");
-            }, sql => Press(sql, "OK"), top => Press(top, "OK"));
+                Dialogs.Press(search, "Select");
+            }, sql => Dialogs.Press(sql, "OK"), top => Dialogs.Press(top, "OK"));
             Assert.Equal(new[] { "Query", "Select User", seen[2], "This Query returns the top 4 out of 5 results." }, seen);
             Assert.Contains("Work Greater Than 16", seen[2]);
             Assert.Contains("Project.Name Equal Website Relaunch", seen[2]);
@@ -415,7 +405,7 @@ namespace Excel4Cytetia.Tests
             q.Query.Paging = new Paging { Limit = maximum, LimitSpecified = true };
             bool ran = false;
             Excel.Worksheet ws = null;
-            var seen = Use(() => ws = RunOnNewSheet(q, out ran), f => Press(f, answer));
+            var seen = Use(() => ws = RunOnNewSheet(q, out ran), f => Dialogs.Press(f, answer));
             Assert.Equal(answer == null ? new string[0] : new[] { "This Query returns the top 3 out of 40 results." }, seen);
             Assert.Equal(answer != "Cancel", ran);
             Assert.Equal(rows + 1, Rows(ws).Count(r => r != ""));
