@@ -543,7 +543,7 @@ namespace Excel4Cytetia.Logic
                     {
                         CheckUnavailableAccounts(queries, ws.Name);
                     }
-                    if (queriesExist)
+                    if (qrys.Count > 0)
                     {
                         PrepareResultColumns(qrys, ws);
                         // Row 1 holds the shared header, so the first query writes from row 2 and
