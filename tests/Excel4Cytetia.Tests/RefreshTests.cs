@@ -15,13 +15,22 @@ namespace Excel4Cytetia.Tests
 {
     /// <summary>
     /// Refresh, Refresh All, Delete, refresh on open, the "View in" double-click and recursive queries, through the
-    /// ribbon and the Office model against the stand-in server.
+    /// ribbon and the Office model against the stand-in server. Each test works in a workbook of its own, so that no
+    /// query it leaves behind reaches another test's Refresh All.
     /// </summary>
-    public class RefreshTests
+    public class RefreshTests : IDisposable
     {
+        private readonly Workbook before = AddIn.App.ActiveWorkbook;
+
         public RefreshTests()
         {
             AddIn.LogIn();
+            AddIn.App.Workbooks.Add();
+        }
+
+        public void Dispose()
+        {
+            before.Activate();
         }
 
         /// <summary>A query as the query form builds it (no conditions: an empty And).</summary>
@@ -113,19 +122,6 @@ namespace Excel4Cytetia.Tests
             return null;
         }
 
-        private static void InNewWorkbook(Action<Workbook> action)
-        {
-            Workbook before = AddIn.App.ActiveWorkbook;
-            try
-            {
-                action(AddIn.App.Workbooks.Add());
-            }
-            finally
-            {
-                before.Activate();
-            }
-        }
-
         [Fact]
         public void RefreshAsksForTheRuntimeConditionAndShowsTheNewValues()
         {
@@ -150,19 +146,16 @@ namespace Excel4Cytetia.Tests
         [Fact]
         public void RefreshAllRefreshesEveryQuerySheetOfTheWorkbook()
         {
-            InNewWorkbook(wb =>
+            Worksheet customers = Run(Query("Customer", Is("Industry", "Finance"), "Name", "Employees"));
+            Worksheet projects = Run(Query("Project", Is("Name", "Mobile App"), "Name", "Progress"));
+            using (new DataEdit().Set("C3", "Employees", 15500).Set("P3", "Progress", 50.0))
+            using (var d = new Dialogs())
             {
-                Worksheet customers = Run(Query("Customer", Is("Industry", "Finance"), "Name", "Employees"));
-                Worksheet projects = Run(Query("Project", Is("Name", "Mobile App"), "Name", "Progress"));
-                using (new DataEdit().Set("C3", "Employees", 15500).Set("P3", "Progress", 50.0))
-                using (var d = new Dialogs())
-                {
-                    AddIn.Click("Refresh All");
-                    Assert.Empty(d.Seen);
-                }
-                Assert.Equal(new[] { "15500" }, Column(customers, 2));
-                Assert.Equal(new[] { "50" }, Column(projects, 2));
-            });
+                AddIn.Click("Refresh All");
+                Assert.Empty(d.Seen);
+            }
+            Assert.Equal(new[] { "15500" }, Column(customers, 2));
+            Assert.Equal(new[] { "50" }, Column(projects, 2));
         }
 
         [Fact]
@@ -183,17 +176,12 @@ namespace Excel4Cytetia.Tests
         public void OpeningAWorkbookRunsTheQueriesMarkedRefreshOnOpen()
         {
             string file = Path.Combine(Path.GetTempPath(), "e4c-open-" + Guid.NewGuid().ToString("N") + ".xml");
-            string plain = null, marked = null;
-            InNewWorkbook(wb =>
-            {
-                // The marked sheet is added last, so it comes first in the workbook.
-                plain = Run(Query("Customer", Is("Industry", "Finance"), "Name", "Employees")).Name;
-                EntityQueryWrapper q = Query("Customer", Is("Industry", "Energy"), "Name", "Employees");
-                q.RefreshOnLoad = true;
-                marked = Run(q).Name;
-                wb.SaveAs(file);
-            });
-            Workbook before = AddIn.App.ActiveWorkbook;
+            // The marked sheet is added last, so it comes first in the workbook.
+            string plain = Run(Query("Customer", Is("Industry", "Finance"), "Name", "Employees")).Name;
+            EntityQueryWrapper q = Query("Customer", Is("Industry", "Energy"), "Name", "Employees");
+            q.RefreshOnLoad = true;
+            string marked = Run(q).Name;
+            AddIn.App.ActiveWorkbook.SaveAs(file);
             try
             {
                 using (new DataEdit().Set("C3", "Employees", 15500).Set("C5", "Employees", 700))
@@ -207,7 +195,6 @@ namespace Excel4Cytetia.Tests
             }
             finally
             {
-                before.Activate();
                 File.Delete(file);
             }
         }
