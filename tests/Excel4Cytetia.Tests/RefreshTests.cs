@@ -102,26 +102,6 @@ namespace Excel4Cytetia.Tests
             }
         }
 
-        /// <summary>Dialogs.Press cannot be used here: Controls.Find("") throws on this runtime.</summary>
-        private static void Press(Control form, string text)
-        {
-            Button button = Find(form, text);
-            button.PerformClick();
-        }
-
-        private static Button Find(Control parent, string text)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                Button b = c as Button != null && c.Text.Replace("&", "") == text ? (Button)c : Find(c, text);
-                if (b != null)
-                {
-                    return b;
-                }
-            }
-            return null;
-        }
-
         [Fact]
         public void RefreshAsksForTheRuntimeConditionAndShowsTheNewValues()
         {
@@ -132,8 +112,8 @@ namespace Excel4Cytetia.Tests
             using (var d = new Dialogs(f =>
             {
                 Dialogs.Find<Panel>(f, "pnlWhere").Controls.OfType<TextBox>().Single().Text = "Manufacturing";
-                Press(f, "Update");
-                Press(f, "Run");
+                Dialogs.Press(f, "Update");
+                Dialogs.Press(f, "Run");
             }))
             {
                 AddIn.Click("Refresh");
@@ -162,7 +142,7 @@ namespace Excel4Cytetia.Tests
         public void DeleteRemovesTheQueryAndRefreshThenFindsNone()
         {
             Worksheet ws = Run(Query("Customer", null, "Name"));
-            using (var d = new Dialogs(f => Press(f, "OK")))
+            using (var d = new Dialogs(f => Dialogs.Press(f, "OK")))
             {
                 AddIn.Click("Delete");
                 AddIn.Click("Refresh");
@@ -250,9 +230,9 @@ namespace Excel4Cytetia.Tests
             using (new Dialogs(f =>
             {
                 Dialogs.Find<TextBox>(f, "tbSearch").Text = "Build";
-                Press(f, "Search");
+                Dialogs.Press(f, "Search");
                 Dialogs.Find<ListBox>(f, "lbResults").SelectedIndex = 0;
-                Press(f, "Select");
+                Dialogs.Press(f, "Select");
             }))
             {
                 Assert.Equal(DialogResult.OK, search.ShowDialog());
@@ -312,7 +292,7 @@ namespace Excel4Cytetia.Tests
             ws.Cells[2, 1].Value = "old";
             try
             {
-                using (var d = new Dialogs(f => Press(f, answer)))
+                using (var d = new Dialogs(f => Dialogs.Press(f, answer)))
                 {
                     AddIn.Click("Refresh");
                     Assert.Equal("Multiple queries", d.Seen[0]);
