@@ -41,6 +41,7 @@ namespace CytetiaServer
         class OAuthToken
         {
             public string Secret, Callback, Verifier;
+            public Record Org;
             public bool Access;
         }
 
@@ -312,8 +313,10 @@ namespace CytetiaServer
             {
                 case "request_token":
                     {
-                        ulong org;
-                        if (!ulong.TryParse(p["organization_id"], out org) || (long)org != Data.OrganizationNumber)
+                        ulong number;
+                        Record org = ulong.TryParse(p["organization_id"], out number)
+                            ? Data.Records.FirstOrDefault(r => r.Type.TypeName == "Organization" && Convert.ToUInt64(r["OrganizationNumber"]) == number) : null;
+                        if (org == null)
                         {
                             Text(ctx, 400, "Unknown organization");
                             return;
@@ -321,6 +324,7 @@ namespace CytetiaServer
                         string token;
                         OAuthToken t = Issue("rt", out token);
                         t.Callback = p["oauth_callback"];
+                        t.Org = org;
                         Text(ctx, 200, "oauth_token=" + token + "&oauth_token_secret=" + t.Secret + "&oauth_callback_confirmed=true");
                         return;
                     }
@@ -353,17 +357,19 @@ namespace CytetiaServer
                         string token;
                         OAuthToken access = Issue("at", out token);
                         access.Access = true;
+                        access.Org = t.Org;
                         Text(ctx, 200, "oauth_token=" + token + "&oauth_token_secret=" + access.Secret);
                         return;
                     }
                 case "session":
                     {
-                        if (Token(p["oauth_token"], true) == null)
+                        OAuthToken t = Token(p["oauth_token"], true);
+                        if (t == null)
                         {
                             Text(ctx, 401, "Invalid access token");
                             return;
                         }
-                        Text(ctx, 200, NewSession(Data.LoginUsers.First()));
+                        Text(ctx, 200, NewSession(Data.LoginUsers.First(u => Data.OrganizationOf(u) == t.Org)));
                         return;
                     }
                 default:

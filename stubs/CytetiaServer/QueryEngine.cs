@@ -58,9 +58,9 @@ namespace CytetiaServer
         public readonly List<Record> Records = new List<Record>();
         public readonly Dictionary<string, Record> ById = new Dictionary<string, Record>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, string> Passwords = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public readonly Dictionary<string, string> UserOrganizations = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public Record Organization { get { return Records.First(r => r.Type.TypeName == "Organization"); } }
-        public long OrganizationNumber { get { return Convert.ToInt64(Organization["OrganizationNumber"]); } }
         public int OrgOffsetMinutes
         {
             get
@@ -68,6 +68,13 @@ namespace CytetiaServer
                 Record tz = Organization["Timezone"] == null ? null : Find((string)Organization["Timezone"]);
                 return tz == null ? 0 : Convert.ToInt32(tz["Offset"]);
             }
+        }
+
+        /// <summary>The user's organization: the one UserOrganizations names, else the first.</summary>
+        public Record OrganizationOf(Record user)
+        {
+            string id;
+            return UserOrganizations.TryGetValue((string)user["UserName"] ?? "", out id) ? Find(id) : Organization;
         }
 
         /// <summary>Users that may sign in, in data file order (the first is the organization's first user).</summary>
@@ -113,6 +120,10 @@ namespace CytetiaServer
             foreach (var p in (JObject)root["Passwords"])
             {
                 store.Passwords[p.Key] = (string)p.Value;
+            }
+            foreach (var p in (JObject)root["UserOrganizations"] ?? new JObject())
+            {
+                store.UserOrganizations[p.Key] = (string)p.Value;
             }
             foreach (JObject e in root["Entities"])
             {

@@ -226,7 +226,7 @@ namespace CytetiaServer
                         Record user = server.Authenticate(Arg(op, args, "userName") as string, Arg(op, args, "password") as string);
                         outHeader = new SessionHeader { ID = server.NewSession(user) };
                         // A plain LoginResult: an ExtendedLoginResult would make the add-in offer a client upgrade.
-                        return new LoginResult { Success = true, UserId = user.Id, OrganizationId = data.Organization.Id };
+                        return new LoginResult { Success = true, UserId = user.Id, OrganizationId = data.OrganizationOf(user).Id };
                     }
                 case "GetServerDefinition":
                     outHeader = header;
@@ -248,7 +248,7 @@ namespace CytetiaServer
         static Result Execute(Server server, QueryEngine engine, BaseMessage m, Session session, string siteUrl)
         {
             DataStore data = server.Data;
-            Record org = data.Organization;
+            Record org = data.OrganizationOf(session.User);
             if (m is ListEntitiesMessage)
             {
                 return new ListEntitiesResult { Success = true, TypeNames = data.Entities.Select(e => e.TypeName).ToArray() };

@@ -28,6 +28,8 @@ namespace ExcelHost
         private static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // Like Office, an exception of the add-in's dialogs is reported and the host keeps running.
+            Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Add-in error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             var app = new Excel.Application();
             AddInRuntime runtime = AddInRuntime.Load(typeof(Excel4Cytetia.ThisAddIn), app);
             if (args.Length > 0)
