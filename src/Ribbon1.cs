@@ -39,6 +39,8 @@ namespace Excel4Cytetia
             try
             {
                 Logic.CytetiaAccounts.DefaultAccount.Login(true, true);
+                // The dialog may have added, switched or removed accounts: greet the default one.
+                SetUserName();
             }
             catch (Exception exc)
             {
