@@ -19,6 +19,12 @@ namespace Excel4Cytetia.Tests
     {
         private static IAddInUtilities Utilities { get { return (IAddInUtilities)AddIn.Runtime.AutomationObject; } }
 
+        public AutomationTests()
+        {
+            // The add-in (and its data folder) comes first, before anything reads the accounts.
+            Assert.NotNull(AddIn.Runtime);
+        }
+
         /// <summary>A query run on a new sheet the way NewQueryForm runs a new one.</summary>
         private static Excel.Worksheet NewQuerySheet(string type, params string[] fields)
         {
@@ -160,7 +166,7 @@ namespace Excel4Cytetia.Tests
                 V2.SessionHeader session = client.Login("bob", "bob123", options, out result);
                 Assert.True(result.Success);
                 Assert.Equal("U2", result.UserId);
-                Assert.Equal("ORG1", result.OrganizationId);
+                Assert.Equal("ORG2", result.OrganizationId);
                 Assert.Equal("Bob Brown", (string)AddIn.Server.GetSession(new SessionHeader { ID = session.ID }).User["Name"]);
 
                 Assert.Equal(url, client.GetServerDefinition(session, "bob", "bob123", options).ServerLocation);

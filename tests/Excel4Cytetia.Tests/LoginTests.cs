@@ -58,17 +58,6 @@ namespace Excel4Cytetia.Tests
             return service;
         }
 
-        /// <summary>Dialogs.Press, without its Controls.Find(""), which throws ArgumentNullException on Mono.</summary>
-        private static void Press(Form form, string text)
-        {
-            Descendants(form).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
-        }
-
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-        }
-
         private static void ClickLink(Form form, string name)
         {
             var link = Dialogs.Find<LinkLabel>(form, name);
@@ -109,14 +98,14 @@ namespace Excel4Cytetia.Tests
             string url = AddIn.Server.Url + "api/soap";
             try
             {
-                using (new Dialogs(f => { Dialogs.Find<TextBox>(f, "txtApiUrl").Text = ""; Press(f, "OK"); }))
+                using (new Dialogs(f => { Dialogs.Find<TextBox>(f, "txtApiUrl").Text = ""; Dialogs.Press(f, "OK"); }))
                 {
                     AddIn.Click("Restore Connection");
                 }
                 Assert.False(AddIn.Ribbon.btnRestoreConnection.Visible);
                 Assert.Equal("", Properties.Settings.Default.CustomAPIURL);
 
-                using (new Dialogs(f => { Dialogs.Find<TextBox>(f, "txtApiUrl").Text = url; Press(f, "OK"); }))
+                using (new Dialogs(f => { Dialogs.Find<TextBox>(f, "txtApiUrl").Text = url; Dialogs.Press(f, "OK"); }))
                 {
                     AddIn.Click("Settings");
                 }
@@ -140,7 +129,7 @@ namespace Excel4Cytetia.Tests
                 Fill(f, "alice", "alice123");
                 Dialogs.Find<CheckBox>(f, "cbSavePass").Checked = true;
                 Dialogs.Find<RadioButton>(f, "rbMonth").PerformClick();
-                Press(f, "OK");
+                Dialogs.Press(f, "OK");
             }))
             {
                 AddIn.Click("Login");
@@ -170,14 +159,14 @@ namespace Excel4Cytetia.Tests
             using (var d = new Dialogs(
                 f =>
                 {
-                    Press(f, "OK");
+                    Dialogs.Press(f, "OK");
                     Fill(f, "alice", "wrong");
-                    Press(f, "OK");
+                    Dialogs.Press(f, "OK");
                     loggedIn = CytetiaAccounts.DefaultAccount.IsLoggedIn;
                     f.Close();
                 },
-                box => Press(box, "OK"),
-                box => Press(box, "OK")))
+                box => Dialogs.Press(box, "OK"),
+                box => Dialogs.Press(box, "OK")))
             {
                 AddIn.Click("Login");
                 Assert.Equal(new[] { "First fill in your user name and password.", "Invalid user name or password" }, d.Seen.Skip(1));
@@ -189,14 +178,14 @@ namespace Excel4Cytetia.Tests
         public void Job3_Logout_AfterOk_ClearsAllAccounts()
         {
             LoginComponent alice = AddIn.LogIn();
-            using (new Dialogs(box => Press(box, "Cancel")))
+            using (new Dialogs(box => Dialogs.Press(box, "Cancel")))
             {
                 AddIn.Click("Logout");
             }
             Assert.True(alice.IsLoggedIn);
             Assert.Equal("Hi Alice Adams", Greeting);
 
-            using (var d = new Dialogs(box => Press(box, "OK")))
+            using (var d = new Dialogs(box => Dialogs.Press(box, "OK")))
             {
                 AddIn.Click("Logout");
                 Assert.Equal(new[] { "Are you sure?" }, d.Seen);
@@ -216,12 +205,12 @@ namespace Excel4Cytetia.Tests
                 login => ClickLink(login, "lnkMultiAccount"),
                 manage =>
                 {
-                    Press(manage, "Add...");
+                    Dialogs.Press(manage, "Add...");
                     listed = Dialogs.Find<ListView>(manage, "lvAccounts").Items.Count;
                     Select(manage, "bob");
-                    Press(manage, "Select");
+                    Dialogs.Press(manage, "Select");
                 },
-                login => { Fill(login, "bob", "bob123"); Press(login, "OK"); }))
+                login => { Fill(login, "bob", "bob123"); Dialogs.Press(login, "OK"); }))
             {
                 AddIn.Click("Login");
             }
@@ -248,13 +237,13 @@ namespace Excel4Cytetia.Tests
                 manage =>
                 {
                     Select(manage, "alice");
-                    Press(manage, "Deactivate");
+                    Dialogs.Press(manage, "Deactivate");
                     active = CytetiaAccounts.DefaultService.UserName;
                     Select(manage, "alice");
-                    Press(manage, "Remove");
-                    Press(manage, "Close");
+                    Dialogs.Press(manage, "Remove");
+                    Dialogs.Press(manage, "Close");
                 },
-                box => Press(box, "OK")))
+                box => Dialogs.Press(box, "OK")))
             {
                 AddIn.Click("Login");
                 Assert.Equal("Remove the account Northwind Works?", d.Seen[2]);
@@ -275,7 +264,7 @@ namespace Excel4Cytetia.Tests
                     federated = Dialogs.Find<CheckBox>(login, "chkConnectFA").Checked;
                     login.Close();
                 },
-                org => Press(org, "Cancel")))
+                org => Dialogs.Press(org, "Cancel")))
             {
                 AddIn.Click("Login");
                 Assert.Equal("Federated Authentication", d.Seen[1]);
@@ -334,8 +323,8 @@ namespace Excel4Cytetia.Tests
                     cleared = password.Enabled && password.Text == "";
                     login.Close();
                 },
-                box => Press(box, "Cancel"),
-                box => Press(box, "OK")))
+                box => Dialogs.Press(box, "Cancel"),
+                box => Dialogs.Press(box, "OK")))
             {
                 AddIn.Click("Login");
                 Assert.Equal(new[] { ReEnter, ReEnter }, d.Seen.Skip(1));

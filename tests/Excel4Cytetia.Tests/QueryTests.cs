@@ -16,6 +16,12 @@ namespace Excel4Cytetia.Tests
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
+        public QueryTests()
+        {
+            // The add-in (and its data folder) comes first, before anything reads the accounts.
+            Assert.NotNull(AddIn.Runtime);
+        }
+
         static T Get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, Private).GetValue(o);
