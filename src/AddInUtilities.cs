@@ -50,8 +50,7 @@ namespace Excel4Cytetia
         {
             try
             {
-                // RefreshQueries has no switch for the runtime-condition dialog; it always asks.
-                QueryComponent.RefreshQueries(false, null);
+                QueryComponent.RefreshQueries(false, null, ShowRuntimeParmeters);
                 return "";
             }
             catch (Exception ex)

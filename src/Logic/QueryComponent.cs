@@ -477,7 +477,7 @@ namespace Excel4Cytetia.Logic
             CreateListViewColumns(queries, ws);
         }
 
-        public static void RefreshQueries(bool onlyAutoRefresh = false, Workbook workbook = null)
+        public static void RefreshQueries(bool onlyAutoRefresh = false, Workbook workbook = null, bool showRuntimeParameters = true)
         {
 
             bool queriesExist = false;
@@ -553,7 +553,7 @@ namespace Excel4Cytetia.Logic
                         foreach (EntityQueryWrapper q in qrys)
                         {
                             q.Account.QueryObject.StartRow = startRow;
-                            if (HasRuntimeConditions(q.Query.Where))
+                            if (showRuntimeParameters && HasRuntimeConditions(q.Query.Where))
                             {
                                 using (RuntimeWhereForm fRunTimeWhere = new RuntimeWhereForm(q, ws))
                                 {

@@ -121,6 +121,18 @@ namespace Excel4Cytetia.Tests
             }
             Assert.Equal(new[] { "Acme Corporation", "Fabrikam Ltd" }, Column(ws, 1));
             Assert.Equal(new[] { "1300", "230" }, Column(ws, 2));
+
+            // Workbook code's RefreshAll(false) runs the stored value without asking; RefreshAll(true) still asks.
+            IAddInUtilities u = (IAddInUtilities)AddIn.Runtime.AutomationObject;
+            using (new DataEdit().Set("C1", "Employees", 1400))
+            using (var d = new Dialogs())
+            {
+                Assert.Equal("", u.RefreshAll(false));
+                Assert.Empty(d.Seen);
+                Assert.Equal(new[] { "1400", "230" }, Column(ws, 2));
+                Assert.Equal("", u.RefreshAll(true));
+                Assert.Equal(new[] { "Run query on sheet '" + ws.Name + "' (" + CytetiaAccounts.DefaultAccount.OrgName + ")" }, d.Seen);
+            }
         }
 
         [Fact]
