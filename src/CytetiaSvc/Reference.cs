@@ -308,7 +308,7 @@ namespace Excel4Cytetia.CytetiaSvc {
         
         public FieldDescription[] AllFields {
             get {
-                if (_allFields == null) {
+                if (_allFieldsArray == null) {
                     _allFields = new Dictionary<string, FieldDescription>();
                     
                     foreach (var field in this.Fields) {

@@ -62,7 +62,8 @@ namespace Excel4Cytetia.Logic
         private void SelectTreeNode(ListObject value)
         {
             this.Text = value.Text;
-            if(value.Node != null)
+            // A node left from an earlier rebuild is no longer in the tree.
+            if(value.Node != null && value.Node.TreeView == tv)
             {
                 tv.SelectedNode = value.Node;
             }
@@ -299,6 +300,14 @@ namespace Excel4Cytetia.Logic
             Values = values;
             // clear the control
             tv.Nodes.Clear();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The drop-down is a window of its own; disposing it disposes its tree as well.
+            if (disposing)
+                popup.Dispose();
+            base.Dispose(disposing);
         }
 
         private void ShowPopup()

@@ -48,13 +48,14 @@ namespace Excel4Cytetia.Logic
             btnUpdate.Enabled = IsEdit;
 
             // With the same entity and org, the loaded list and current selection are reused and
-            // only the Update button state changes.
-            if (this.EntityName == entityName && this.account.OrgId == account.OrgId)
+            // only the Update button state changes; after a run-time edit the layout is rebuilt.
+            if (!IsRunTime && this.EntityName == entityName && this.account.OrgId == account.OrgId)
             {
                 Show();
                 return;
             }
 
+            this.IsRunTime = false;
             this.account = account;
             this.EntityName = entityName;
             Display();
@@ -187,6 +188,8 @@ namespace Excel4Cytetia.Logic
             {
                 cbFieldName.Show();
                 lblField.Hide();
+                btnAdd.Show();
+                btnUpdate.Show();
 
                 btnUpdate.Enabled = IsEdit;
                 EntityDescription ed = account.QueryObject.GetEntityDescription(EntityName);
@@ -215,7 +218,7 @@ namespace Excel4Cytetia.Logic
                                         {
                                             // This replaces the "dum" placeholder with the real
                                             // fields so the saved field can be matched.
-                                            k.SubList = getFieldDescriptions(account.QueryObject.GetEntityDescription((k.Value as EntityFieldDescription).ReferencedEntities[0]), k.level, k.level, k);
+                                            k.SubList = getFieldDescriptions(account.QueryObject.GetEntityDescription((k.Value as EntityFieldDescription).ReferencedEntities[0]), k.level + 1, k.level, k);
                                             k.Expanded = true;
                                         }
                                     }
@@ -392,7 +395,8 @@ namespace Excel4Cytetia.Logic
                 {
                     String entity = fieldCondition.LeftExpression.referencedEntity;
                     EntityFieldDescription fd2e = fd2 as EntityFieldDescription;
-                    if (fd2e != null)
+                    // A condition stored without its entity keeps the field's own entities.
+                    if (fd2e != null && !String.IsNullOrEmpty(entity))
                     {
                         EntityFieldDescription fd3 = fd2e.Duplicate() as EntityFieldDescription;
                         // This mirrors the per-entity list entries, so the rebuilt field carries
@@ -434,7 +438,7 @@ namespace Excel4Cytetia.Logic
                 return;
             }
             // Hop conditions must be translated before they are raised. If translation throws,
-            // nothing is raised and no message is shown.
+            // its error is shown and nothing is raised.
             if (newCondition.IsSub())
             {
                 try
@@ -446,8 +450,9 @@ namespace Excel4Cytetia.Logic
                                                                             QueryScenario.Check_Hop_Condition, useOrgTimezone, fd.BaseEntity, fd.RootBaseEntity);
                     ((Excel4Cytetia.CytetiaSvc.Condition)newCondition).SetTranslation(hopres);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Utils.ReportError(ex);
                     return;
                 }
             }
@@ -476,8 +481,9 @@ namespace Excel4Cytetia.Logic
                                                                             QueryScenario.Check_Hop_Condition, useOrgTimezone, fd.BaseEntity, fd.RootBaseEntity);
                     ((Excel4Cytetia.CytetiaSvc.Condition)newCondition).SetTranslation(hopres);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Utils.ReportError(ex);
                     return;
                 }
             }

@@ -126,9 +126,11 @@ namespace Excel4Cytetia.Logic
                 if (value != null)
                 {
                     dtDate.Value = value.FixedDate;
+                    // The reference goes in before the count, so a changed count recalculates the
+                    // date from the new reference; a fixed date then stays as given.
+                    cbFrom.Text = value.From.ToString().Spacify();
                     // NumericUpDown throws if Count lies outside -999 to 999.
                     numNoOf.Value = value.Count;
-                    cbFrom.Text = value.From.ToString().Spacify();
                     // A unit missing from the list gives index -1, leaving no unit selected, so
                     // Value then returns null.
                     cbUnit.SelectedIndex = cbUnit.Items.IndexOf(value.Unit);

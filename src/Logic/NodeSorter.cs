@@ -32,11 +32,12 @@ namespace Excel4Cytetia.Logic
                 string xText = (x as TreeNode).Text;
                 string yText = (y as TreeNode).Text;
 
-                // Text without a match gives -1, so it sorts before any match.
+                // Text without a match gives -1, the largest value once unsigned, so it sorts
+                // after any match.
                 if (xText.IndexOf(SearchText, StringComparison.InvariantCultureIgnoreCase) !=
                     yText.IndexOf(SearchText, StringComparison.InvariantCultureIgnoreCase))
-                    return xText.IndexOf(SearchText, StringComparison.InvariantCultureIgnoreCase) -
-                        yText.IndexOf(SearchText, StringComparison.InvariantCultureIgnoreCase);
+                    return ((uint)xText.IndexOf(SearchText, StringComparison.InvariantCultureIgnoreCase)).CompareTo(
+                        (uint)yText.IndexOf(SearchText, StringComparison.InvariantCultureIgnoreCase));
 
                 return (x as TreeNode).Text.Length - (y as TreeNode).Text.Length;
             }

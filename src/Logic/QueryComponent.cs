@@ -445,14 +445,13 @@ namespace Excel4Cytetia.Logic
             List<string> lst = new List<string>(res1.TypeNames);
             req.TypeNames = lst.ToArray();
             _entitiesDetails = (DescribeEntitiesResult)CytetiaUtils.Metadata(req, loginComponent);
+            Utils.CheckResponseStatus(EntitiesDetails);
             foreach (EntityDescription ed in _entitiesDetails.EntityDescriptions)
             {
                 // Each description is tagged with this account so later lookups can reach the
                 // account that owns it.
                 ed.accountId = loginComponent.OrgId;
             }
-
-            Utils.CheckResponseStatus(EntitiesDetails);
 
             foreach (LinkEntityDescription lte in
                 EntitiesDetails.EntityDescriptions.Where(e => e is LinkEntityDescription && (e as LinkEntityDescription).PossibleLinks.Length > 0))
@@ -495,79 +494,90 @@ namespace Excel4Cytetia.Logic
             if (workbook == null)
                 workbook = Utils.GetActiveWorkBook();
 
-            foreach (Worksheet ws in workbook.Worksheets)
+            try
             {
-                List<EntityQueryWrapper> queries = GetWorkSheetQueries(null, ws, onlyAutoRefresh);
-                if (queries != null)
+                foreach (Worksheet ws in workbook.Worksheets)
                 {
-                    // Queries run in account order, so results from the same account are written
-                    // together.
-                    List<EntityQueryWrapper> qrys = queries.Where(q => (!onlyAutoRefresh || q.RefreshOnLoad.GetValueOrDefault(false)) && Utils.IsQueryActive(q)).OrderBy(q => q.Account.AccountIndex).ToList();
-                    foreach (EntityQueryWrapper q in qrys)
+                    List<EntityQueryWrapper> queries = GetWorkSheetQueries(null, ws, onlyAutoRefresh);
+                    if (queries != null)
                     {
-                        if (onlyAutoRefresh)
-                        {
-                            if (!q.RefreshOnLoad.HasValue)
-                                continue;
-
-                            if (!q.RefreshOnLoad.Value)
-                                continue;
-                        }
-
-                        if (q.Account != null && !q.Account.IsLoggedIn)
-                        {
-                            q.Account.Login();
-                            if (!q.Account.IsLoggedIn)
-                            {
-                                // If a login is refused the whole refresh stops and the pivot
-                                // suppression is reset.
-                                oDummy.Close();
-                                SuspendPivotRecalc = false;
-                                return;
-                            }
-                        }
-
-                        queriesExist = true;
-                    }
-                    string validationError, AccountName;
-                    if (!ValidateQueries(qrys, out validationError, out AccountName))
-                    {
-                        if(!onlyAutoRefresh)
-                            MessageBox.Show(validationError, String.Format("Refresh query on sheet '{0}' ({1})", ws.Name, AccountName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-
-                        oDummy.Close();
-                        SuspendPivotRecalc = false;
-                        return;
-                    }
-                    if (!onlyAutoRefresh)
-                    {
-                        CheckUnavailableAccounts(queries, ws.Name);
-                    }
-                    if (qrys.Count > 0)
-                    {
-                        PrepareResultColumns(qrys, ws);
-                        // Row 1 holds the shared header, so the first query writes from row 2 and
-                        // each next one continues where the previous stopped.
-                        int startRow = 2;
-
+                        // Queries run in account order, so results from the same account are written
+                        // together.
+                        List<EntityQueryWrapper> qrys = queries.Where(q => (!onlyAutoRefresh || q.RefreshOnLoad.GetValueOrDefault(false)) && Utils.IsQueryActive(q)).OrderBy(q => q.Account.AccountIndex).ToList();
                         foreach (EntityQueryWrapper q in qrys)
                         {
-                            q.Account.QueryObject.StartRow = startRow;
-                            if (showRuntimeParameters && HasRuntimeConditions(q.Query.Where))
+                            if (onlyAutoRefresh)
                             {
-                                using (RuntimeWhereForm fRunTimeWhere = new RuntimeWhereForm(q, ws))
+                                if (!q.RefreshOnLoad.HasValue)
+                                    continue;
+
+                                if (!q.RefreshOnLoad.Value)
+                                    continue;
+                            }
+
+                            if (q.Account != null && !q.Account.IsLoggedIn)
+                            {
+                                q.Account.Login();
+                                if (!q.Account.IsLoggedIn)
                                 {
-                                    fRunTimeWhere.ShowDialog(oDummy);
+                                    // If a login is refused the whole refresh stops and the pivot
+                                    // suppression is reset.
+                                    oDummy.Close();
+                                    SuspendPivotRecalc = false;
+                                    return;
                                 }
                             }
-                            else
+
+                            queriesExist = true;
+                        }
+                        string validationError, AccountName;
+                        if (!ValidateQueries(qrys, out validationError, out AccountName))
+                        {
+                            if(!onlyAutoRefresh)
+                                MessageBox.Show(validationError, String.Format("Refresh query on sheet '{0}' ({1})", ws.Name, AccountName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+                            oDummy.Close();
+                            SuspendPivotRecalc = false;
+                            return;
+                        }
+                        if (!onlyAutoRefresh)
+                        {
+                            CheckUnavailableAccounts(queries, ws.Name);
+                        }
+                        if (qrys.Count > 0)
+                        {
+                            PrepareResultColumns(qrys, ws);
+                            // Row 1 holds the shared header, so the first query writes from row 2 and
+                            // each next one continues where the previous stopped.
+                            int startRow = 2;
+
+                            foreach (EntityQueryWrapper q in qrys)
                             {
-                                q.Account.QueryObject.RunQuery(q, ws, QueryScenario.Executing_Query, onlyAutoRefresh);
+                                q.Account.QueryObject.StartRow = startRow;
+                                if (showRuntimeParameters && HasRuntimeConditions(q.Query.Where))
+                                {
+                                    using (RuntimeWhereForm fRunTimeWhere = new RuntimeWhereForm(q, ws))
+                                    {
+                                        fRunTimeWhere.ShowDialog(oDummy);
+                                    }
+                                }
+                                else
+                                {
+                                    q.Account.QueryObject.RunQuery(q, ws, QueryScenario.Executing_Query, onlyAutoRefresh);
+                                }
+                                startRow = q.Account.QueryObject.StartRow;
                             }
-                            startRow = q.Account.QueryObject.StartRow;
                         }
                     }
                 }
+            }
+            catch
+            {
+                // A failed validation or column layout still releases the owner form and the
+                // pivot suppression before the error goes on.
+                oDummy.Close();
+                SuspendPivotRecalc = false;
+                throw;
             }
             oDummy.Close();
             if (queriesExist)
@@ -811,7 +821,7 @@ namespace Excel4Cytetia.Logic
 
         public FieldDescription GetFieldDescription(string field, EntityDescription ed, bool includeSubEntities)
         {
-            FieldDescription[] fields = includeSubEntities ? ed.AllFields : ed.Fields;
+            FieldDescription[] fields = ed == null ? null : includeSubEntities ? ed.AllFields : ed.Fields;
             for (int i = 0; ed != null && i < fields.Length; i++)
             {
                 FieldDescription fd = fields[i];
@@ -827,7 +837,7 @@ namespace Excel4Cytetia.Logic
                         if (entityName != null)
                         {
                             EntityDescription subed = GetEntityDescription(entityName);
-                            foreach (FieldDescription fd2 in includeSubEntities ? subed.AllFields : subed.Fields)
+                            foreach (FieldDescription fd2 in subed == null ? new FieldDescription[0] : includeSubEntities ? subed.AllFields : subed.Fields)
                             {
                                 if (fd.Name + "." + fd2.Name == field)
                                 {
@@ -1258,9 +1268,9 @@ namespace Excel4Cytetia.Logic
                     int Xt = extCol.SpecialCells(XlCellType.xlCellTypeLastCell).Column;
                     // Header cells beyond the new last column are cleared so old headers do not
                     // stay to the right.
-                    if (Xt > column + 1)
+                    if (Xt >= column)
                     {
-                        extCol = extCol.Range[extCol.Cells[1, column + 1], extCol.Cells[1, Xt]];
+                        extCol = extCol.Range[extCol.Cells[1, column], extCol.Cells[1, Xt]];
                         extCol.Clear();
                     }
                     resRange.ClearContents();
@@ -1457,6 +1467,11 @@ namespace Excel4Cytetia.Logic
             }
             else
             {
+                if (entities.Length == 0)
+                {
+                    // An empty page writes nothing; its range would reach up into the row above.
+                    return row;
+                }
                 object left = ws.Cells[row, 1];
                 // The target is exactly entities.Length rows high and as wide as the array, so the
                 // whole page goes in one COM call.
@@ -1509,7 +1524,7 @@ namespace Excel4Cytetia.Logic
                 int pageSize = (count.HasValue && count.Value < QueryComponent.MAX_PAGE_SIZE) ? count.Value : QueryComponent.MAX_PAGE_SIZE;
                 // pageNumber*pageSize is the row offset; e.g. page 2 at size 1000 starts at row
                 // 2000.
-                EntityQuery req = new EntityQuery { TypeName = typeName, Fields = new string[] { nameField }, Paging = new Paging() { Limit = pageSize, From = pageNumber*pageSize, FromSpecified = true }, Orders = new OrderBy[] { new OrderBy() { FieldName = nameField, OrderSpecified = true, Order = Order.Ascending } } };
+                EntityQuery req = new EntityQuery { TypeName = typeName, Fields = new string[] { nameField }, Paging = new Paging() { Limit = pageSize, LimitSpecified = true, From = pageNumber*pageSize, FromSpecified = true }, Orders = new OrderBy[] { new OrderBy() { FieldName = nameField, OrderSpecified = true, Order = Order.Ascending } } };
                 if (search != null)
                 {
                     req.Where = new Compare() { LeftExpression = new FieldExpression() { FieldName = nameField }, Operator = Operator.Contains, RightExpression = new ConstantExpression() { Value = search } };
@@ -1929,7 +1944,7 @@ namespace Excel4Cytetia.Logic
             {
                 validationError = "Please choose a root entity for recursive query";
             }
-            if (qw.Query.Fields.Length > QueryComponent.MAX_NUMBER_OF_FIELDS)
+            if (qw.Query.Fields != null && qw.Query.Fields.Length > QueryComponent.MAX_NUMBER_OF_FIELDS)
             {
                 validationError = "Number of fields in query should not exceed " + MAX_NUMBER_OF_FIELDS.ToString() + " fields.";
             }

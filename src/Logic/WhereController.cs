@@ -74,9 +74,10 @@ namespace Excel4Cytetia.Logic
             // granted 57.
             for (int i = 0; i < controls.Length; i++)
             {
-                // Enum.Parse throws when the field type name has no FieldType member, even though
-                // GetControler would have accepted it.
-                FieldType fieldType = (FieldType)Enum.Parse(typeof(FieldType), fd.Type );
+                // A field type name with no FieldType member keeps the default, Boolean, and so
+                // gets the vertical layout of the string controller that GetControler gave it.
+                FieldType fieldType;
+                Enum.TryParse(fd.Type, out fieldType);
                 PositionType pt = GetPositionType(fieldType);   // fitems are horizontal, controls are vertical
                 if (pt == PositionType.Vertical)
                 {

@@ -416,6 +416,58 @@ namespace Excel4Cytetia.Tests
             Assert.Equal(answer != "Cancel", ran);
             Assert.Equal(rows + 1, Rows(ws).Count(r => r != ""));
         }
+        /// <summary>
+        /// The editor's parts: a new condition after a run-time edit, an unknown field type, a fixed date set over a
+        /// relative one, and the field search putting matches before a parent that only holds matching children.
+        /// </summary>
+        [Fact]
+        public void ConditionEditorParts()
+        {
+            LoginComponent account = AddIn.LogIn();
+            using (var form = new Form())
+            {
+                var ce = new ConditionEditor();
+                form.Controls.Add(ce);
+                form.Show();
+                ce.ShowEdit(Cmp("Name", Operator.Equal, "x"), "Customer", true, account);
+                Assert.False(Get<Button>(ce, "btnAdd").Visible);
+                ce.ShowNew("Customer", account);
+                Assert.True(Get<Button>(ce, "btnAdd").Visible);
+                Assert.True(Get<AutoCompletePopup>(ce, "cbFieldName").Visible);
+
+                IWhereController wc;
+                var panel = new Panel { Height = 60 };
+                Control box = WhereController.GetWhereControls("Equal", new FieldDescription { Name = "Code", Type = "Guid" }, panel, "Customer", out wc, account).Single();
+                Assert.Equal(60 - box.Height, box.Top);
+
+                var date = new CustomDateCondition { Account = account };
+                date.Value = new CustomDate { Count = 5, Unit = CustomDateUnits.Days, From = CustomDateReferences.Today, FixedDate = DateTime.Today };
+                date.Value = Fixed(2024, 3, 25);
+                Assert.Equal(new DateTime(2024, 3, 25), date.Value.FixedDate);
+
+                var popup = new AutoCompletePopup();
+                form.Controls.Add(popup);
+                var project = new ListObject { Text = "Project" };
+                project.SubList.Add(new ListObject { Text = "Project.Name" });
+                popup.LoadValues(new List<ListObject> { project, new ListObject { Text = "Company name" }, new ListObject { Text = "Name" } });
+                popup.Text = "na";
+                popup.GetType().GetMethod("LoadTreeView", Private).Invoke(popup, null);
+                Assert.Equal(new[] { "Name", "Company name", "Project" }, Get<TreeView>(popup, "tv").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
+
+        /// <summary>The entity search's list takes the count it asks for; a query with no fields is refused with its message.</summary>
+        [Fact]
+        public void EntityListCountAndQueryValidation()
+        {
+            LoginComponent account = AddIn.LogIn();
+            bool partial;
+            Assert.Equal(3, account.QueryObject.GetListByTypeName("Task", null, 3, out partial).Count);
+            Assert.True(partial);
+            string message;
+            Assert.False(account.QueryObject.Validate(new EntityQueryWrapper { Query = new EntityQuery { TypeName = "Task" } }, out message));
+            Assert.Equal("Please select at least 1 result field", message);
+        }
     }
 
     static class ConditionExtensions

@@ -135,6 +135,28 @@ namespace Excel4Cytetia.Tests
             }
         }
 
+        /// <summary>A run-time condition on a lookup whose stored expression names no entity is shown with the field's own.</summary>
+        [Fact]
+        public void RefreshAsksForARuntimeLookupConditionStoredWithoutItsEntity()
+        {
+            var blank = new BlankCondition { LeftExpression = new FieldExpression { FieldName = "Owner", fieldDisplayName = "Owner" }, OperatorName = "Blank", ShowInRuntime = true };
+            Worksheet ws = Run(Query("Task", blank, "Name"));
+            string[] before = Column(ws, 1);
+            string @operator = null;
+            using (var d = new Dialogs(f =>
+            {
+                @operator = Dialogs.Find<ComboBox>(f, "cbOperator").Text;
+                Dialogs.Press(f, "Run");
+            }))
+            {
+                AddIn.Click("Refresh");
+                Assert.Equal(new[] { "Run query on sheet '" + ws.Name + "' (" + CytetiaAccounts.DefaultAccount.OrgName + ")" }, d.Seen);
+            }
+            Assert.Equal("Blank", @operator);
+            Assert.Equal(4, before.Length);
+            Assert.Equal(before, Column(ws, 1));
+        }
+
         [Fact]
         public void RefreshAllRefreshesEveryQuerySheetOfTheWorkbook()
         {
