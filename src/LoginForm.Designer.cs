@@ -222,7 +222,8 @@ namespace Excel4Cytetia
 					}
 					if (mandatory) return;
 				}
-				else if (LoginResult.ResultCode == Excel4Cytetia.Logic.LoginComponent.LoginResults.Error)
+				// A declined optional update goes on as a successful login.
+				if (LoginResult.ResultCode == Excel4Cytetia.Logic.LoginComponent.LoginResults.Error)
 				{
 					MessageBox.Show(LoginResult.Message, "Error!");
 					DialogResult = DialogResult.None;
@@ -482,6 +483,7 @@ namespace Excel4Cytetia
 					var SSO = new SSOAuth();
 					SSO.OrgID = org.OrgID;
 					var result = SSO.ShowDialog();
+					SSO.Dispose();
 					Application.DoEvents();
 					if (result == DialogResult.OK)
 					{

@@ -41,7 +41,7 @@ namespace Excel4Cytetia {
 
             var currentAccount = lvAccounts.SelectedItems[0] as AccountListViewItem;
 
-            if (q == null) {
+            if (q == null || q.Query == null || q.Query.TypeName == null) {
                 if (currentAccount.account != null && currentAccount.account.Active == false) {
                     lblQueryNotAvailable.Text = "Cannot display query. No query is defined for this account. Select another account.";
                 } else {
@@ -69,7 +69,7 @@ namespace Excel4Cytetia {
                     queryControl1.Enabled = queryControl1.Visible = true;
                     LoginComponent _account = CytetiaAccounts.DefaultAccount;
                     if (!_account.IsLoggedIn) { _account.Login(); }
-                    if (!_account.IsLoggedIn) { Close(); }
+                    if (!_account.IsLoggedIn) { Close(); return; }
                     if (queries != null) {
                         InitEdit(queries[0]);
                     } else {
@@ -354,7 +354,7 @@ namespace Excel4Cytetia {
                 e.NewValue = CheckState.Unchecked;
             }
 
-            if (account != null && !account.account.IsLoggedIn) { account.account.Login(); }
+            if (e.NewValue == CheckState.Checked && account != null && !account.account.IsLoggedIn) { account.account.Login(); }
             if (account == null || !account.account.IsLoggedIn) {
                 e.NewValue = CheckState.Unchecked;
             }
@@ -403,9 +403,11 @@ namespace Excel4Cytetia {
                     queryControl1.InitControl(account.account);
                 }
                 queryControl1.Visible = queryControl1.Enabled = true;
-            } else {
-                if (currentQuery != null)
-                    currentQuery.NotIncluded = true;
+            } else if (queries != null) {
+                // The unticked account's own query is left out of the run.
+                var uncheckedQuery = queries.FirstOrDefault(qu => qu.AccountId == accountItem.accountId);
+                if (uncheckedQuery != null)
+                    uncheckedQuery.NotIncluded = true;
             }
             // The selected account's editor is editable only while its box is checked.
             if (isSelected) {
@@ -485,6 +487,7 @@ namespace Excel4Cytetia {
             cbMoveAccount.Items.Clear();
             if (lvAccounts.SelectedIndices.Count == 0) {
                 QueryNotAvailable(null);
+                btnCopyToAccount.Enabled = false;
             } else {
                 var selectedAccount = lvAccounts.SelectedItems[0] as AccountListViewItem;
                 // Copy targets are the configured, active accounts other than the selected one. A
@@ -586,6 +589,7 @@ namespace Excel4Cytetia {
             SaveCurrentQuery();
             var f = new ManageAccountsForm();
             f.ShowDialog();
+            f.Dispose();
             SelectFirstQuery();
         }
 

@@ -615,6 +615,9 @@ namespace Excel4Cytetia {
             // The query is built here, before the delegate is handed off, because CreateQuery
             // reads control state. The delegate itself only uses q.
             var q = CreateQuery(true);
+            // No entity type, no query to count.
+            if (q == null)
+                return;
           
             //init this seperatlty cause we don't want to sort.
             Utils.DoInBackGround(delegate(object ob)
@@ -1334,6 +1337,7 @@ namespace Excel4Cytetia {
                 this._rootEntityId = (EntityId)kvp.Value;
                 this._rootEntityName = kvp.Key;
             }
+            dlg.Dispose();
             lblRootItem.Text = this._rootEntityId == null ? "" : this._rootEntityId.TypeName + ": " + this._rootEntityName;
             // The count is refreshed even when the dialog was cancelled.
             CountResults(QueryScenario.Condition_Changed);

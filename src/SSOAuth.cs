@@ -72,18 +72,19 @@ namespace Excel4Cytetia
                 {
                     if (item.InnerText != null)
                     {
-                        // Each line is read as name=value; "oauth_token=abc" yields "abc".
+                        // Each line is read as name=value; "oauth_token=abc" yields "abc". An element
+                        // without the lines keeps what an earlier one gave.
                         string[] values = item.InnerText.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
                         token = values
                             .Where(value => value.Split('=')[0].ToLowerInvariant() == "oauth_token")
                             .Select(value => value.Split('=')[1])
-                            .FirstOrDefault();
+                            .FirstOrDefault() ?? token;
 
                         verifier = values
                             .Where(value => value.Split('=')[0].ToLowerInvariant() == "oauth_verifier")
                             .Select(value => value.Split('=')[1])
-                            .FirstOrDefault();
+                            .FirstOrDefault() ?? verifier;
                     }
                 }
 

@@ -324,7 +324,7 @@ namespace Excel4Cytetia.Logic
                 message = string.Format(message, loginResult.ClientVersionInfo.CurrentVersion, loginResult.ClientVersionInfo.Url,
                     loginResult.ClientVersionInfo.Information);
 
-                return new LoginResponse { ResultCode = LoginResults.Update, Message = message, LoginResult = loginResult }; 
+                return new LoginResponse { ResultCode = LoginResults.Update, Message = message, LoginResult = loginResult, OrgName = OrgName, OrgId = OrgId, UserDisplayName = UserDisplayName }; 
             }
             
             // Update account.

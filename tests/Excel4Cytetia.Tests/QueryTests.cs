@@ -468,6 +468,49 @@ namespace Excel4Cytetia.Tests
             Assert.False(account.QueryObject.Validate(new EntityQueryWrapper { Query = new EntityQuery { TypeName = "Task" } }, out message));
             Assert.Equal("Please select at least 1 result field", message);
         }
+        /// <summary>
+        /// Two accounts: with no account selected the copy button is off; the query copied to the second account by its
+        /// box, which is then unticked while the first is selected, runs on the first account only.
+        /// </summary>
+        [Fact]
+        public void NewQueryForTwoAccounts()
+        {
+            AddIn.LogIn();
+            var bob = new AccountService { Id = "bob", Active = true };
+            bob.account = new LoginComponent(bob);
+            CytetiaAccounts.accounts.Add(bob);
+            try
+            {
+                Assert.Equal(LoginComponent.LoginResults.Success, bob.account.Login("bob", "bob123", false, null).ResultCode);
+                CytetiaAccounts.EnableMultipleAccounts = true;
+                bool copyEnabled = true;
+                var seen = Use(() => AddIn.Click("New Query"), f =>
+                {
+                    var lv = Dialogs.Find<ListView>(f, "lvAccounts");
+                    lv.Items[0].Selected = false;
+                    copyEnabled = Dialogs.Find<Button>(f, "btnCopyToAccount").Enabled;
+                    lv.Items[0].Selected = true;
+                    PickType(Qc(f), QueryComponent.TypeTypes.Regular, "Customer");
+                    Tick(Qc(f), "Name");
+                    Cond(f, "Industry", "Equal", c => c[0].Text = "Transport");
+                    lv.Items[1].Checked = true;
+                    lv.Items[0].Selected = true;
+                    lv.Items[1].Checked = false;
+                    Run(f);
+                });
+                Assert.Equal(new[] { "Query" }, seen);
+                Assert.False(copyEnabled);
+                Assert.Equal(new[] { "Northwind Works|Blue Sky Airlines", "Northwind Works|Harbor Logistics" },
+                    Rows((Excel.Worksheet)AddIn.App.ActiveSheet).Skip(1).Select(r => r.Substring(r.IndexOf('|') + 1)));
+            }
+            finally
+            {
+                CytetiaAccounts.EnableMultipleAccounts = false;
+                CytetiaAccounts.accounts.Remove(bob);
+                bob.account.Logout();
+                CytetiaAccounts.Save();
+            }
+        }
     }
 
     static class ConditionExtensions
