@@ -810,7 +810,9 @@ namespace Excel4Cytetia.Logic
         public FieldType? GetFieldType(string field, EntityDescription ed)
         {
             FieldDescription fld = GetFieldDescription(field, ed, true);
-            return fld != null ? (FieldType?)Enum.Parse(typeof(FieldType), fld.Type) : null;
+            // A type name with no FieldType member is left unknown, as a field that is not found.
+            FieldType type;
+            return fld != null && Enum.TryParse(fld.Type, out type) ? (FieldType?)type : null;
         }
 
         public int? GetDecimalPlaces(string field, EntityDescription ed)

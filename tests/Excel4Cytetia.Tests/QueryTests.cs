@@ -417,8 +417,9 @@ namespace Excel4Cytetia.Tests
             Assert.Equal(rows + 1, Rows(ws).Count(r => r != ""));
         }
         /// <summary>
-        /// The editor's parts: a new condition after a run-time edit, an unknown field type, a fixed date set over a
-        /// relative one, and the field search putting matches before a parent that only holds matching children.
+        /// The editor's parts: a new condition after a run-time edit, an unknown field type (laid out and typed as a
+        /// string), a fixed date set over a relative one, and the field search putting matches before a parent that only
+        /// holds matching children.
         /// </summary>
         [Fact]
         public void ConditionEditorParts()
@@ -436,9 +437,10 @@ namespace Excel4Cytetia.Tests
                 Assert.True(Get<AutoCompletePopup>(ce, "cbFieldName").Visible);
 
                 IWhereController wc;
-                var panel = new Panel { Height = 60 };
-                Control box = WhereController.GetWhereControls("Equal", new FieldDescription { Name = "Code", Type = "Guid" }, panel, "Customer", out wc, account).Single();
+                var code = new FieldDescription { Name = "Code", Type = "Guid" };
+                Control box = WhereController.GetWhereControls("Equal", code, new Panel { Height = 60 }, "Customer", out wc, account).Single();
                 Assert.Equal(60 - box.Height, box.Top);
+                Assert.Null(account.QueryObject.GetFieldType("Code", new EntityDescription { TypeName = "Customer", Fields = new[] { code } }));
 
                 var date = new CustomDateCondition { Account = account };
                 date.Value = new CustomDate { Count = 5, Unit = CustomDateUnits.Days, From = CustomDateReferences.Today, FixedDate = DateTime.Today };
