@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Excel4Cytetia.Tests
 {
     /// <summary>
-    /// Answers the modal dialogs a job opens, as a user would: each new dialog on top goes to the next step
+    /// Answers the modal dialogs an action opens, as a user would: each new dialog on top goes to the next step
     /// (a dialog with no step left is closed), and the text of each is kept in Seen.
     /// </summary>
     public sealed class Dialogs : IDisposable

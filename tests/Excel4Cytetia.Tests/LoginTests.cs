@@ -93,7 +93,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job1_CustomApiUrl_ShowsAndHidesRestoreConnection()
+        public void CustomApiUrl_ShowsAndHidesRestoreConnection()
         {
             string url = AddIn.Server.Url + "api/soap";
             try
@@ -120,7 +120,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job2_Login_GreetsAndIsReadBackAfterRestart()
+        public void Login_GreetsAndIsReadBackAfterRestart()
         {
             var splash = new SplashWatch();
             Application.AddMessageFilter(splash);
@@ -153,7 +153,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job2_LoginForm_EmptyFieldsAndWrongPassword_ShowTheirMessages()
+        public void LoginForm_EmptyFieldsAndWrongPassword_ShowTheirMessages()
         {
             bool loggedIn = true;
             using (var d = new Dialogs(
@@ -175,7 +175,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job3_Logout_AfterOk_ClearsAllAccounts()
+        public void Logout_AfterOk_ClearsAllAccounts()
         {
             LoginComponent alice = AddIn.LogIn();
             using (new Dialogs(box => Dialogs.Press(box, "Cancel")))
@@ -197,7 +197,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job4_MultipleAccounts_AddSwitchDeactivateRemove()
+        public void MultipleAccounts_AddSwitchDeactivateRemove()
         {
             AddIn.LogIn();
             int listed = 0;
@@ -254,7 +254,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job5_FederatedSignIn_TokenOpensASessionAndIsReadBack()
+        public void FederatedSignIn_TokenOpensASessionAndIsReadBack()
         {
             bool federated = true;
             using (var d = new Dialogs(
@@ -305,7 +305,7 @@ namespace Excel4Cytetia.Tests
         }
 
         [Fact]
-        public void Job6_RememberPasswordPeriod_AsksBeforeDroppingTheSavedPassword()
+        public void RememberPasswordPeriod_AsksBeforeDroppingTheSavedPassword()
         {
             AddIn.LogIn();
             CytetiaAccounts.RememberPassword = true;
