@@ -250,7 +250,7 @@ namespace Excel4Cytetia.Logic
                         // Above 50 fields the page shrinks in proportion so a page stays near
                         // 50,000 field values; e.g. 100 fields gives (50/100)*1000 = 500 rows per
                         // page, 150 fields gives 333.
-                        int pageSize = ((qry.Fields != null) && (qry.Fields.Length > 50) ? (int)((50d / qry.Fields.Length) * 1000) : QueryComponent.MAX_PAGE_SIZE);
+                        int pageSize = ((qry.Fields != null) && (qry.Fields.Length > 50) ? (int)((50d / qry.Fields.Length) * MAX_PAGE_SIZE) : QueryComponent.MAX_PAGE_SIZE);
                         // The page limit is capped by MaximumResults so a small result cap is
                         // fetched in a single page.
                         qry.Paging = new Paging() { Limit = (qw.MaximumResults.HasValue && (qw.MaximumResults <= pageSize) ? qw.MaximumResults.Value : pageSize), LimitSpecified = true };
@@ -262,12 +262,12 @@ namespace Excel4Cytetia.Logic
                 }
                 if (!CytetiaAccounts.EnableMultipleAccounts)
                 {
-                    DialogResult raw = DialogResult.Ignore;
+                    DialogResult answer = DialogResult.Ignore;
                     int count = ret.Count;
                     if (((count > 1) && !ignoreMultipleQueries))
                     {
-                        raw = new MultipleQueriesMessage(ws.Name).ShowDialog();
-                        if (raw == DialogResult.Ignore)
+                        answer = new MultipleQueriesMessage(ws.Name).ShowDialog();
+                        if (answer == DialogResult.Ignore)
                         {
                             // On Ignore only the first query stays; the others are removed from
                             // the sheet.
@@ -277,11 +277,11 @@ namespace Excel4Cytetia.Logic
                             }
                         }
                     }
-                    if (raw == DialogResult.Cancel)
+                    if (answer == DialogResult.Cancel)
                     {
                         return null;
                     }
-                    if (raw == DialogResult.Ignore)
+                    if (answer == DialogResult.Ignore)
                     {
                         ret[0].AccountId = CytetiaAccounts.DefaultAccount.OrgId;
                         if (count <= 1)
@@ -436,14 +436,13 @@ namespace Excel4Cytetia.Logic
             Cursor.Current = Cursors.WaitCursor;
 
             //Get list of all entities
-            ListEntitiesMessage req1 = new ListEntitiesMessage();
-            ListEntitiesResult res1 = (ListEntitiesResult)CytetiaUtils.Metadata(req1, loginComponent);
-            Utils.CheckResponseStatus(res1);
+            ListEntitiesMessage listReq = new ListEntitiesMessage();
+            ListEntitiesResult listRes = (ListEntitiesResult)CytetiaUtils.Metadata(listReq, loginComponent);
+            Utils.CheckResponseStatus(listRes);
 
             //Get detailes of all entities
             DescribeEntitiesMessage req = new DescribeEntitiesMessage();
-            List<string> lst = new List<string>(res1.TypeNames);
-            req.TypeNames = lst.ToArray();
+            req.TypeNames = listRes.TypeNames.ToArray();
             _entitiesDetails = (DescribeEntitiesResult)CytetiaUtils.Metadata(req, loginComponent);
             Utils.CheckResponseStatus(EntitiesDetails);
             foreach (EntityDescription ed in _entitiesDetails.EntityDescriptions)
@@ -699,7 +698,7 @@ namespace Excel4Cytetia.Logic
 
         private void ShowQueryResults(EntityQueryWrapper query, Worksheet activeWorksheet, Progress progressForm, BackgroundWorker worker)
         {
-            bool exceptionEncountered = false;
+            bool counterRaised = false;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -727,7 +726,7 @@ namespace Excel4Cytetia.Logic
                 // The flag is set only here, just before the counter is raised, so the finally
                 // block decrements only when this run incremented; an exception before this point
                 // leaves the counter untouched.
-                exceptionEncountered = true;
+                counterRaised = true;
                 // scrUpdCounter is shared across instances so nested or consecutive runs turn
                 // ScreenUpdating off once and back on only when the last one finishes; the
                 // increment and the later decrement must stay paired.
@@ -792,7 +791,7 @@ namespace Excel4Cytetia.Logic
             }
             finally
             {
-                if (exceptionEncountered)
+                if (counterRaised)
                 {
                     if (--scrUpdCounter == 0)
                         Globals.ThisAddIn.Application.ScreenUpdating = true;
@@ -880,10 +879,10 @@ namespace Excel4Cytetia.Logic
             
             Utils.GetActiveWorkBook().Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             int count = Utils.NameInUse(qry.Query.TypeName);
-            string s = count > 0 ? "(" + count.ToString() + ")" : "";
+            string suffix = count > 0 ? "(" + count.ToString() + ")" : "";
             // Sheet names are limited to 31 characters, so the type name is cut to leave room for
             // the "(n)" suffix.
-            string name = qry.Query.TypeName.TrimTo(31-s.Length) + s;
+            string name = qry.Query.TypeName.TrimTo(31-suffix.Length) + suffix;
 
             Worksheet ws = Utils.GetActiveWorkSheet();
             ws.Name = name;
@@ -931,7 +930,7 @@ namespace Excel4Cytetia.Logic
             long? count = qry.Account.QueryObject.RunQuery(countQuery, QueryScenario.Executing_Query, qry.useOrgTimezone.GetValueOrDefault(true));
             // Without MaximumResults the limit is MAX_NUMBER_OF_ITEMS; a null count (a failed
             // count query) never triggers the message, since comparison with null is false.
-            int maxRecords = qry.MaximumResults.HasValue ? qry.MaximumResults.GetValueOrDefault() : MAX_NUMBER_OF_ITEMS;
+            int maxRecords = qry.MaximumResults ?? MAX_NUMBER_OF_ITEMS;
             if ((maxRecords < count) && (!supressTooManyMsg))
             {
                 if (MessageBox.Show(String.Format("This Query returns the top {0} out of {1} results.", maxRecords, count), "Query on sheet '" + ws.Name + "' (" + qry.AccountName + ")", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
@@ -991,11 +990,11 @@ namespace Excel4Cytetia.Logic
 
         private void RemoveUnExistentFields(IQueryWithFields qry, bool showAlert)
         {
-            string thisED = qry.TypeName;
-            EntityDescription ed = GetEntityDescription(thisED);
+            string typeName = qry.TypeName;
+            EntityDescription ed = GetEntityDescription(typeName);
             if (ed == null)
             {
-                throw new Exception("Cannot run this query. Entity '" + thisED + "' doesn't exist on this AdaptiveWork account.");
+                throw new Exception("Cannot run this query. Entity '" + typeName + "' doesn't exist on this AdaptiveWork account.");
             }
             List<string> removedFields = new List<string>();
             if (qry.Fields != null)
@@ -1004,7 +1003,7 @@ namespace Excel4Cytetia.Logic
                 IEnumerable<string> thisFields =
                     qry.Fields.Where(f =>
                     {
-                        EntityDescription[] thisFieldsED = new EntityDescription[] { ed };
+                        EntityDescription[] candidateEntities = new EntityDescription[] { ed };
                         string[] path = f.Split('.');
                         for (int i = 0; i < path.Length; i++)
                         {
@@ -1013,9 +1012,9 @@ namespace Excel4Cytetia.Logic
 
                             string fieldName = path[i];
                             FieldDescription fd = null;
-                            foreach (EntityDescription eded in thisFieldsED)
+                            foreach (EntityDescription candidate in candidateEntities)
                             {
-                                fd = GetFieldDescription(fieldName, eded, true);
+                                fd = GetFieldDescription(fieldName, candidate, true);
                                 if (fd != null)
                                 {
                                     break;
@@ -1044,10 +1043,10 @@ namespace Excel4Cytetia.Logic
                                     removedFields.Add(f);
                                     return false;
                                 }
-                                string[] thisED2 = ((fd as EntityFieldDescription)).ReferencedEntities;
+                                string[] referencedEntities = ((fd as EntityFieldDescription)).ReferencedEntities;
                                 // The next path part is searched in every entity the reference
                                 // field can point to.
-                                thisFieldsED = thisED2.Select(eded => GetEntityDescription(eded)).ToArray();
+                                candidateEntities = referencedEntities.Select(entityName => GetEntityDescription(entityName)).ToArray();
                             }
                             else //lastNode
                             {
@@ -1133,9 +1132,9 @@ namespace Excel4Cytetia.Logic
             return ret.ToArray();
         }
 
-        private static bool UpdateListCol(EntityQueryWrapper q, Worksheet ws, Range r, string[] field, bool CheckExistingCols, ref bool ResetWorksheet)
+        private static bool UpdateListCol(EntityQueryWrapper q, Worksheet ws, Range r, string[] headers, bool CheckExistingCols, ref bool columnsChanged)
         {
-            for (int i = 0; i < field.Length; i++)
+            for (int i = 0; i < headers.Length; i++)
             {
                 Range cell = (Range)r.Cells[1, i + 1];
                 object cellVal = cell.Value;
@@ -1144,7 +1143,7 @@ namespace Excel4Cytetia.Logic
                     // A header counts as changed when it differs from the new alias, except where
                     // the old header plus ".Object ID" equals the new one; an empty cell where
                     // "Object ID" is expected also counts as a change.
-                    if ((cellVal == null && field[i] == "Object ID") || (cellVal != null && cellVal.ToString() != field[i] && (cellVal.ToString() + ".Object ID") != field[i]))
+                    if ((cellVal == null && headers[i] == "Object ID") || (cellVal != null && cellVal.ToString() != headers[i] && (cellVal.ToString() + ".Object ID") != headers[i]))
                     {
                         if (MessageBox.Show("Result fields have changed. Existing results will be deleted.", "Append results", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                         {
@@ -1152,10 +1151,10 @@ namespace Excel4Cytetia.Logic
                         }
                         // After the first detected change the callers pass CheckExistingCols as
                         // false, so the user is asked once per run.
-                        ResetWorksheet = true;
+                        columnsChanged = true;
                     }
                 }
-                cell.Value = field[i];
+                cell.Value = headers[i];
             }
             return true;
         }
@@ -1266,14 +1265,14 @@ namespace Excel4Cytetia.Logic
                 }
                 if (columnsChanged)
                 {
-                    Range extCol = ws.Rows[1];
-                    int Xt = extCol.SpecialCells(XlCellType.xlCellTypeLastCell).Column;
+                    Range headerRow = ws.Rows[1];
+                    int lastColumn = headerRow.SpecialCells(XlCellType.xlCellTypeLastCell).Column;
                     // Header cells beyond the new last column are cleared so old headers do not
                     // stay to the right.
-                    if (Xt >= column)
+                    if (lastColumn >= column)
                     {
-                        extCol = extCol.Range[extCol.Cells[1, column], extCol.Cells[1, Xt]];
-                        extCol.Clear();
+                        headerRow = headerRow.Range[headerRow.Cells[1, column], headerRow.Cells[1, lastColumn]];
+                        headerRow.Clear();
                     }
                     resRange.ClearContents();
                     resRange.ClearComments();
@@ -1324,12 +1323,12 @@ namespace Excel4Cytetia.Logic
         }
         
         #region AddResults
-        private static int AddResults(Entity[] entities, Worksheet ws, int row, int startRow, EntityQueryWrapper query, List<FieldType?> fieldTypes, List<int?> decimalPlaces, out int ViewInCytetiaCol)
+        private static int AddResults(Entity[] entities, Worksheet ws, int row, int startRow, EntityQueryWrapper query, List<FieldType?> fieldTypes, List<int?> decimalPlaces, out int viewInCytetiaCol)
         {
             
             string[] ResultFields = query.Query.Fields;
             int idCol = -1;
-            ViewInCytetiaCol = -1;
+            viewInCytetiaCol = -1;
 
 
             string[] comments = new string[entities.Length];
@@ -1342,7 +1341,7 @@ namespace Excel4Cytetia.Logic
             for (int dataRow = 0; dataRow < entities.Length && (!query.MaximumResults.HasValue || ((row + dataRow - startRow) < query.MaximumResults)); dataRow++)
             {
                 Entity ent = entities[dataRow];
-                int columnCount = 0;
+                int column = 0;
                 for (int valueCol = 0; valueCol < ResultFields.Length; valueCol++)
                 {
                     string field = ResultFields[valueCol];
@@ -1363,14 +1362,14 @@ namespace Excel4Cytetia.Logic
                         }
                         if (field == QueryComponent.ViewInCytetiaCol)
                         {
-                            ViewInCytetiaCol = query.FieldToColMapping[QueryComponent.ViewInCytetiaCol] + 1;
+                            viewInCytetiaCol = query.FieldToColMapping[QueryComponent.ViewInCytetiaCol] + 1;
                             string str = values[0].ToString();
                             // Everything from the first ';' onward, the ';' included, becomes the
                             // cell comment, and the cell itself shows the fixed double-click text.
                             comments[dataRow] = str.Substring(str.IndexOf(';'));
                             values[0] = QueryComponent.ViewInCytetia;
                         }
-                        columnCount = query.FieldToColMapping[field];
+                        column = query.FieldToColMapping[field];
                         values.ForEach(v =>
                         {
                             if (v is DateTime)
@@ -1383,14 +1382,14 @@ namespace Excel4Cytetia.Logic
                                     v = new DateTime(1900, 1, 1);
                                 }
                             }
-                            array[dataRow, columnCount++] = v;
+                            array[dataRow, column++] = v;
                         });
                     }
                     catch 
                     {
                         // A field that fails to read still moves the column on by one so later
                         // fields stay in their own columns.
-                        columnCount++;
+                        column++;
                     }
                 }
             }
@@ -1404,7 +1403,7 @@ namespace Excel4Cytetia.Logic
                 }
                 int lastRow = ws.Cells.SpecialCells(XlCellType.xlCellTypeLastCell).Row;
                 Range idRng = ws.Range[ws.Cells[2, idCol], ws.Cells[lastRow, idCol]];
-                var origArray = idRng.Formula;
+                var idValues = idRng.Formula;
 
                 //lastRow should not be blank
                 if (lastRow != 1)
@@ -1412,9 +1411,9 @@ namespace Excel4Cytetia.Logic
                     lastRow = 1;
                     // The scan walks back from the bottom of the Id column to the last row with an
                     // Id, so trailing blank or formatted rows are not counted as data.
-                    for (long i = origArray.GetLength(0); i > 0; i--)
+                    for (long i = idValues.GetLength(0); i > 0; i--)
                     {
-                        if (!String.IsNullOrEmpty(origArray[i, 1].ToString()))
+                        if (!String.IsNullOrEmpty(idValues[i, 1].ToString()))
                         {
                             lastRow = (int)i + 1;
                             break;
@@ -1426,7 +1425,7 @@ namespace Excel4Cytetia.Logic
                 // loop.
                 for (int i = 0; i < array.GetLength(0) && array[i, idCol - 1] != null; i++)
                 {
-                    lines.Add(new ResultRow() { line = FindId(array[i, idCol - 1].ToString(), origArray, ref lastRow), comment = ViewInCytetiaCol > -1 ? comments[i] : null, values = getlineValues(array, i) });
+                    lines.Add(new ResultRow() { line = FindId(array[i, idCol - 1].ToString(), idValues, ref lastRow), comment = viewInCytetiaCol > -1 ? comments[i] : null, values = getlineValues(array, i) });
                 }
 
                 // Rows are sorted by target sheet row so each run of adjacent rows can be written
@@ -1446,9 +1445,9 @@ namespace Excel4Cytetia.Logic
                             {
                                 values[j - st, j1] = lns[j].values[j1];
                             }
-                            if (ViewInCytetiaCol > -1)
+                            if (viewInCytetiaCol > -1)
                             {
-                                var cell = (Range)ws.Cells[lns[j].line, ViewInCytetiaCol];
+                                var cell = (Range)ws.Cells[lns[j].line, viewInCytetiaCol];
                                 try
                                 {
                                     cell.ClearComments();
@@ -1458,11 +1457,11 @@ namespace Excel4Cytetia.Logic
                                 {
                                     // When the comment cannot be added the link text is blanked,
                                     // so no link appears without its target.
-                                    values[j - st, ViewInCytetiaCol - 1] = "";
+                                    values[j - st, viewInCytetiaCol - 1] = "";
                                 }
                             }
                         }
-                        ((Range)ws.Range[ws.Cells[lns[st].line, 1], ws.Cells[lns[i].line, w]]).Value = values;
+                        ws.Range[ws.Cells[lns[st].line, 1], ws.Cells[lns[i].line, w]].Value = values;
                         st = i + 1;
                     }
                 }
@@ -1483,19 +1482,19 @@ namespace Excel4Cytetia.Logic
 
 
                 //set ViewInCytetia Comments
-                if (ViewInCytetiaCol > -1)
+                if (viewInCytetiaCol > -1)
                 {
                     for (int i = 0; (i < entities.Length) && (!query.MaximumResults.HasValue || ((row + i - startRow) < query.MaximumResults)); i++)
                     {
                         try
                         {
-                            ((Range)target.Cells[i + 1, ViewInCytetiaCol]).AddComment(comments[i]);
+                            ((Range)target.Cells[i + 1, viewInCytetiaCol]).AddComment(comments[i]);
                         }
                         catch
                         {
                             try
                             {
-                                target.Cells[i + 1, ViewInCytetiaCol].Value = "";
+                                target.Cells[i + 1, viewInCytetiaCol].Value = "";
                             }
                             catch
                             { }
@@ -1571,38 +1570,38 @@ namespace Excel4Cytetia.Logic
             {
                 foreach (Condition c in ((LogicalCondition)cond).Conditions)
                 {
-                    Condition conditions = c;
+                    Condition condition = c;
 
-                    if (conditions is LogicalCondition)
+                    if (condition is LogicalCondition)
                     {
-                        TranslateCondition(conditions, entityName, qs, useOrgTimezone);
-                        conds.Add(conditions);
+                        TranslateCondition(condition, entityName, qs, useOrgTimezone);
+                        conds.Add(condition);
                         continue;
                     }
                     // Conditions that are neither logical nor ICondition are dropped from the
                     // translated list.
-                    if (!(conditions is ICondition))
+                    if (!(condition is ICondition))
                     {
                         continue;
                     }
-                    ICondition cnd = (ICondition)conditions;
+                    ICondition cnd = (ICondition)condition;
                     if (cnd.IsSub())
                     {
                         string baseEntity = null, rootEntity = null;
                         // A previously translated sub-condition keeps its referenced entity names,
                         // so a field that can point to several entities is rebuilt against the
                         // same one.
-                        if (conditions.TranslatedHopCondition is Compare)
+                        if (condition.TranslatedHopCondition is Compare)
                         {
-                            baseEntity = GetSubConditionEntity((Compare)(conditions.TranslatedHopCondition), out rootEntity);
+                            baseEntity = GetSubConditionEntity((Compare)(condition.TranslatedHopCondition), out rootEntity);
                         }
-                        conditions = TranslateHopCondition(conditions, GetEntityDescription(entityName), qs, useOrgTimezone, baseEntity, rootEntity);
+                        condition = TranslateHopCondition(condition, GetEntityDescription(entityName), qs, useOrgTimezone, baseEntity, rootEntity);
                     }
                     else
                     {
-                        conditions = (((ICondition)conditions).GetCytetiaCondition(useOrgTimezone, loginComponent));
+                        condition = cnd.GetCytetiaCondition(useOrgTimezone, loginComponent);
                     }
-                    conds.Add(conditions);
+                    conds.Add(condition);
                 }
                 ((LogicalCondition)cond).Conditions = (conds.ToArray());
             }
@@ -1617,9 +1616,9 @@ namespace Excel4Cytetia.Logic
             }
             // Sub-conditions use dotted field names: the first part is the field on the queried
             // entity, the rest address fields of the referenced entity.
-            string[] ary = ((ICondition)cond).FieldName.Split('.');
+            string[] fieldPath = ((ICondition)cond).FieldName.Split('.');
             FieldExpression left = new FieldExpression();
-            left.FieldName = ary[1];
+            left.FieldName = fieldPath[1];
 
             Condition compare = ((ICondition)cond).GetCytetiaCondition(useOrgTimezone, ed.Account);
             if (compare != null)
@@ -1635,14 +1634,13 @@ namespace Excel4Cytetia.Logic
                 {
                     ((ICondition)compare).SetLeftExpression(left);
                 }
-                FieldDescription fd = GetFieldDescription(ary[0], ed, false);
-                int pageSize = QueryComponent.MAX_PAGE_SIZE;
-                EntityQuery query = GetEntityQuery(baseEntity, rootEntity, ary, fd, compare, pageSize, left);
+                FieldDescription fd = GetFieldDescription(fieldPath[0], ed, false);
+                EntityQuery query = GetEntityQuery(baseEntity, rootEntity, fieldPath, fd, compare, MAX_PAGE_SIZE, left);
                 // The sub-condition becomes "first field In (query on the referenced entity)", so
                 // the service runs the filter on the referenced entity.
                 ret = new Compare()
                                 {
-                                    LeftExpression = new FieldExpression() { FieldName = ary[0] },
+                                    LeftExpression = new FieldExpression() { FieldName = fieldPath[0] },
                                     Operator = Operator.In,
                                     RightExpression = new QueryExpression() { Query = query }
                                 }.GetCytetiaCondition(useOrgTimezone, ed.Account);
@@ -1725,7 +1723,7 @@ namespace Excel4Cytetia.Logic
                         nd.Checked = cnd.ShowInRuntime;
                     }
                 }
-                node.Text = ((LogicalCondition)cond is And ? "And" : "Or");
+                node.Text = (cond is And ? "And" : "Or");
 
                 if (node.Nodes.Count == 0)
                     node.ForeColor = NonEditableColor;
@@ -1770,7 +1768,7 @@ namespace Excel4Cytetia.Logic
                         {
                             if (!String.IsNullOrEmpty(sql))
                             {
-                                sql += Indent + ((LogicalCondition)cond is And ? "And" : "Or") + NewLine;
+                                sql += Indent + (cond is And ? "And" : "Or") + NewLine;
                             }
                             sql += Indent + (cndStr.StartsWith("(") ? "" : Tab) + cndStr + NewLine;
                         }
@@ -1790,14 +1788,14 @@ namespace Excel4Cytetia.Logic
 
         public static Condition CreateWhereCondition(TreeNode node)
         {
-            LogicalCondition and;
+            LogicalCondition group;
             if (node.Text == "And")
             {
-                and = new And();
+                group = new And();
             }
             else
             {
-                and = new Or();
+                group = new Or();
             }
             List<Condition> lst = new List<Condition>();
             foreach (TreeNode nd in node.Nodes)
@@ -1813,8 +1811,8 @@ namespace Excel4Cytetia.Logic
                     lst.Add(CreateWhereCondition(nd));
                 }
             }
-            and.Conditions = (lst.ToArray());
-            return (Condition)and;
+            group.Conditions = (lst.ToArray());
+            return group;
         }
 
         public static string GetSubConditionEntity(Compare cond, out string rootEntity)
