@@ -249,9 +249,9 @@ namespace Excel4Cytetia {
                 if (queriesToRun != null) {
                     // On failure, the failing account's item is selected and nothing runs.
                     if (QueryComponent.ValidateQueries(queriesToRun, out string message, out string failedAccountId) == false) {
-                        var item = lvAccounts.Items.Find(failedAccountId, false);
-                        if (item != null && item.Length > 0) {
-                            item[0].Selected = true;
+                        var items = lvAccounts.Items.Find(failedAccountId, false);
+                        if (items != null && items.Length > 0) {
+                            items[0].Selected = true;
                         }
                         MessageBox.Show(message, "Run (" + failedAccountId + ")", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -427,8 +427,7 @@ namespace Excel4Cytetia {
             }
             var index = queries.FindIndex(qw => qw.AccountId == eqw.AccountId);
             if (index > -1) {
-                var sheetInfo = queries[index].SheetProperty;
-                eqw.SheetProperty = sheetInfo;
+                eqw.SheetProperty = queries[index].SheetProperty;
                 queries.RemoveAt(index);
                 queries.Insert(index, eqw);
             } else {

@@ -31,7 +31,7 @@ namespace Excel4Cytetia {
 
         public QueryControl() {
             InitializeComponent();
-            lblMaxNoOfFields.Text = "Max number of fields = " + 150.ToString();
+            lblMaxNoOfFields.Text = "Max number of fields = " + QueryComponent.MAX_NUMBER_OF_FIELDS.ToString();
         }
 
         public bool HasQuery() {
@@ -56,8 +56,8 @@ namespace Excel4Cytetia {
             btnAddConditionNode_Click(null, null);
             tvConditions.SelectedNode = tvConditions.Nodes[0];  // the "And/Or Node"
             // The "0,0" format adds a thousands separator: 30000 shows as "30,000".
-            label4.Text = string.Format("(Max = {0:0,0})", 30000);
-            nudMaxItems.Maximum = 30000;
+            label4.Text = string.Format("(Max = {0:0,0})", QueryComponent.MAX_NUMBER_OF_ITEMS);
+            nudMaxItems.Maximum = QueryComponent.MAX_NUMBER_OF_ITEMS;
             cbConvertDuration.Checked = true;
             cbIgnoreTimePart.Checked = true;
             ucCE1.useOrgTimezone = cbUseOrgTimezone.Checked = true;
@@ -123,8 +123,8 @@ namespace Excel4Cytetia {
             // then asks before adding it and locks the field buttons.
             NewQuery = false;
 
-            label4.Text = string.Format("(Max = {0:0,0})", 30000);
-            nudMaxItems.Maximum = 30000;
+            label4.Text = string.Format("(Max = {0:0,0})", QueryComponent.MAX_NUMBER_OF_ITEMS);
+            nudMaxItems.Maximum = QueryComponent.MAX_NUMBER_OF_ITEMS;
 
             if (queryWrapper.MaximumResults != null) {
                 nudMaxItems.Value = queryWrapper.MaximumResults.Value;
@@ -189,7 +189,7 @@ namespace Excel4Cytetia {
         
 
         void ExtendFieldSelected(string[] queryFields = null) {
-            var rtn = false;
+            var nodesExpanded = false;
 
             // queryFields must not be null, because OrderBy needs a source.
             var fieldNamesArr = from qf in queryFields orderby qf select qf.Split('.');
@@ -213,12 +213,12 @@ namespace Excel4Cytetia {
                     // being loaded twice.
                     if (found && i > 0 && lastNode.Level < 4 && ! ((NodeTagData)lastNode.Tag).Expanded) {
                         ExtendAllNodesOnNode(lastNode);
-                        rtn = true;
+                        nodesExpanded = true;
                     }
                 }
 
             }
-            if (rtn) {
+            if (nodesExpanded) {
                 RebuildFieldsTree(null,null);
             }
         }
@@ -425,12 +425,12 @@ namespace Excel4Cytetia {
 
         private void cbAllFields_CheckedChanged(object sender, EventArgs e) {
             foreach (TreeNode node in tvFields.Nodes) {
-                var st = ((CheckBox)sender).Checked;
+                var isChecked = ((CheckBox)sender).Checked;
 
                 // Ticking applies only to top-level leaves, while unticking clears every top-level
                 // node.
-                if (node.Nodes == null || node.Nodes.Count == 0 || !st) {
-                    node.Checked = st;
+                if (node.Nodes == null || node.Nodes.Count == 0 || !isChecked) {
+                    node.Checked = isChecked;
                 }
             }
         }
@@ -480,7 +480,6 @@ namespace Excel4Cytetia {
         }
 
         void ConditionUpdatedHandler(CytetiaSvc.ICondition cond) {
-            var cn = (Condition) cond;
             tvConditions.SelectedNode.Tag = cond;
             tvConditions.SelectedNode.Text = cond.ToString();
             CountResults(QueryScenario.Condition_Changed);
@@ -589,8 +588,8 @@ namespace Excel4Cytetia {
             // fewer fields the page is 1000 rows; above that it is 50/fields*1000, truncated. For
             // example, 100 fields give 500 rows and 75 fields give 666.
             var maxRows = eq.Fields != null && eq.Fields.Length > 50 ?
-                   (int)(((double)50 / (double)eq.Fields.Length) * (double)1000)
-                   : 1000;
+                   (int)((50d / eq.Fields.Length) * QueryComponent.MAX_PAGE_SIZE)
+                   : QueryComponent.MAX_PAGE_SIZE;
             // Takes the smaller of the user's limit and the width-based cap. With a limit of 300
             // and 20 fields the page is 300; with a limit of 30,000 and 100 fields it is 500.
             // MaximumResults is always set a few lines above, so the ?? fallbacks are not reached
@@ -599,12 +598,12 @@ namespace Excel4Cytetia {
 
             eq.Paging = new Paging { Limit = maxRows, LimitSpecified = true };
             if (cbOrderBy.SelectedIndex != -1 && !isCount) {
-                var cs = new CytetiaSvc.OrderBy() {
+                var order = new CytetiaSvc.OrderBy() {
                     OrderSpecified = true,
                     Order = chkAscending.Checked ? CytetiaSvc.Order.Ascending : CytetiaSvc.Order.Descending,
                     FieldName = ((FieldDescription)cbOrderBy.SelectedItem).Name
                 };
-                eq.Orders = new CytetiaSvc.OrderBy[] { cs };
+                eq.Orders = new CytetiaSvc.OrderBy[] { order };
             }
 
             return _qry;
@@ -753,9 +752,9 @@ namespace Excel4Cytetia {
             if (selectedNodes != null ) {
                 // The 150 cap counts every matched node, including entity nodes that will not be
                 // moved. It matches the limit shown in the constructor.
-                if (right && selectedNodes.Count + tvSelectedFields.Nodes.Count > 150) {
+                if (right && selectedNodes.Count + tvSelectedFields.Nodes.Count > QueryComponent.MAX_NUMBER_OF_FIELDS) {
                     MessageBox.Show("Number of fields in query should not exceed "
-                       + 150.ToString() + " fields."
+                       + QueryComponent.MAX_NUMBER_OF_FIELDS.ToString() + " fields."
                        , "Invalid selection!");
                     return;
                 }
@@ -1131,12 +1130,12 @@ namespace Excel4Cytetia {
         /// levels. An empty search matches every label, so everything is copied.
         /// </summary>
         private TreeNode CopyFromAllNodes(TreeNode copyFrom , string searchText, int level) {
-            var text = searchText.Split('.');
+            var searchParts = searchText.Split('.');
             
-            var hasSearch = copyFrom.Text.ToLower().Contains(text[0]);
+            var labelMatches = copyFrom.Text.ToLower().Contains(searchParts[0]);
             // At level 0 with a single-word search, every top node is visited. Its children are
             // searched with the same word, so a word matches at the top level or one level down.
-            if ((hasSearch || ( level==0 && text.Length == 1)) ) {
+            if ((labelMatches || ( level==0 && searchParts.Length == 1)) ) {
                 List<TreeNode> children = null;
 
                 // A dotted search reaching levels 1 to 3 loads the referenced fields first, so a
@@ -1145,7 +1144,7 @@ namespace Excel4Cytetia {
                     ExtendAllNodesOnNode(copyFrom);
                 }
                 foreach (TreeNode child in copyFrom.Nodes) {
-                    var nodeSearch = hasSearch && text.Length == 1 ? "" :(level == 0 && text.Length == 1 ? searchText : string.Join(".", text, 1, text.Length - 1));
+                    var nodeSearch = labelMatches && searchParts.Length == 1 ? "" :(level == 0 && searchParts.Length == 1 ? searchText : string.Join(".", searchParts, 1, searchParts.Length - 1));
                     var childNode = CopyFromAllNodes(child, nodeSearch, level + 1);
                     if (childNode != null) {
                         if (children == null) {
@@ -1155,7 +1154,7 @@ namespace Excel4Cytetia {
                     }
 
                 }
-                if ((text.Length == 1 && hasSearch) || children != null ) {
+                if ((searchParts.Length == 1 && labelMatches) || children != null ) {
                     // The copy's tag holds only FieldName, Node and Level. Reference data and the
                     // Expanded flag are read through Node on the original.
                     var newNode = new TreeNode {Text = copyFrom.Text,
@@ -1228,8 +1227,8 @@ namespace Excel4Cytetia {
         /// </summary>
         private bool autoSelectSubNodes(object sender, EventArgs e, TreeNode checkedContainerNode = null) {
             var rtn = false;
-            var tn = sender as TreeView;
-            TreeNode node = checkedContainerNode != null ? checkedContainerNode : tn.SelectedNode;
+            var treeView = sender as TreeView;
+            TreeNode node = checkedContainerNode != null ? checkedContainerNode : treeView.SelectedNode;
             
             // Grey nodes are unloaded references and never auto-select.
             if (node.ForeColor == Color.LightGray) {
@@ -1270,10 +1269,10 @@ namespace Excel4Cytetia {
                                 // When called from BeforeCheck, the visible copy of the chosen
                                 // child is ticked too, so both trees agree.
                                 if (checkedContainerNode != null) {
-                                    var subNode = objectIdNode.Tag as NodeTagData;
-                                    if (subNode != null && subNode.Node != null) {
-                                        subNode.Node.Checked = true;
-                                        subNode.Node.EnsureVisible();
+                                    var subNodeTag = objectIdNode.Tag as NodeTagData;
+                                    if (subNodeTag != null && subNodeTag.Node != null) {
+                                        subNodeTag.Node.Checked = true;
+                                        subNodeTag.Node.EnsureVisible();
                                     }
                                 }
                                 rtn = true;
@@ -1290,10 +1289,10 @@ namespace Excel4Cytetia {
                             if (nameNode != null) {
                                 nameNode.Checked = true;
                                 if (checkedContainerNode != null) {
-                                    var subNode = nameNode.Tag as NodeTagData;
-                                    if (subNode != null && subNode.Node != null) {
-                                        subNode.Node.Checked = true;
-                                        subNode.Node.EnsureVisible();
+                                    var subNodeTag = nameNode.Tag as NodeTagData;
+                                    if (subNodeTag != null && subNodeTag.Node != null) {
+                                        subNodeTag.Node.Checked = true;
+                                        subNodeTag.Node.EnsureVisible();
                                     }
                                 }
                                 rtn = true;
@@ -1311,11 +1310,11 @@ namespace Excel4Cytetia {
         }
         
         private void tvFields_DoubleClick(object sender, EventArgs e) {
-            var tn = sender as TreeView;
+            var treeView = sender as TreeView;
             if (autoSelectSubNodes(sender, e)) {
                 // The same handler serves both trees: a double-click in tvFields moves right, in
                 // tvSelectedFields it moves left.
-                MoveNodes(tn == tvFields, false);
+                MoveNodes(treeView == tvFields, false);
             }
         }
 
@@ -1332,8 +1331,7 @@ namespace Excel4Cytetia {
             // display name and EntityId.
             if (result == DialogResult.OK || result == DialogResult.Retry || result == DialogResult.Yes)
             {
-                var res = dlg.SelectedObject.Cast<object>().ToArray()[0];
-                var kvp = (KeyValuePair<string, object>)res;
+                var kvp = (KeyValuePair<string, object>)dlg.SelectedObject.Cast<object>().ToArray()[0];
                 this._rootEntityId = (EntityId)kvp.Value;
                 this._rootEntityName = kvp.Key;
             }
