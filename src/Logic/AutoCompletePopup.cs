@@ -171,12 +171,12 @@ namespace Excel4Cytetia.Logic
             if (LastText == this.Text)
             {
                 // down arrow
-                if (e.KeyValue == 40)
+                if (e.KeyValue == (int)Keys.Down)
                 {
                     tv.Focus();
                 }
                 // esc
-                else if (e.KeyValue == 27)
+                else if (e.KeyValue == (int)Keys.Escape)
                 {
                     popup.Close();
                 }

@@ -23,10 +23,10 @@ namespace Excel4Cytetia.Logic
             if (cond is NullCondition) return;
 
             var cb = pnlWhere.Controls[0] as ComboBox;
-            var rightCondition = (((Compare)cond).RightExpression);
+            var rightExpression = (((Compare)cond).RightExpression);
             // The stored value has to equal one of the true/false items, or nothing is shown as
             // selected.
-            cb.SelectedItem = ((ConstantExpression)rightCondition).Value;
+            cb.SelectedItem = ((ConstantExpression)rightExpression).Value;
         }
 
         public override object ParseValue(params Control[] controls)

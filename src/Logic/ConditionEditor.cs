@@ -132,7 +132,7 @@ namespace Excel4Cytetia.Logic
                             // Concatenating a bool with the text gives keys like "False…" and
                             // "True…", so plain fields sort before lookup fields and each group
                             // sorts alphabetically.
-                            item.SubList.AddRange(list.OrderBy(sf => ((sf.Value as FieldDescription) is EntityFieldDescription) + sf.Text));
+                            item.SubList.AddRange(list.OrderBy(sf => (sf.Value is EntityFieldDescription) + sf.Text));
                         }
                         if (ret == null)
                         {
@@ -229,7 +229,7 @@ namespace Excel4Cytetia.Logic
                     }
                 }
                 cbFieldName.LoadValues(fieldDescriptions.OrderBy(f => 
-                    ((f.Value as FieldDescription) is EntityFieldDescription) + f.Text).ToList());
+                    (f.Value is EntityFieldDescription) + f.Text).ToList());
 
                 if (IsEdit)
                 {
@@ -390,24 +390,24 @@ namespace Excel4Cytetia.Logic
                     }
                 }
                 FieldCondition fieldCondition = Condition as FieldCondition;
-                FieldDescription fd2 = account.QueryObject.GetFieldDescription(Condition.FieldName, ed, false);
+                FieldDescription field = account.QueryObject.GetFieldDescription(Condition.FieldName, ed, false);
                 if (fieldCondition != null)
                 {
                     String entity = fieldCondition.LeftExpression.referencedEntity;
-                    EntityFieldDescription fd2e = fd2 as EntityFieldDescription;
+                    EntityFieldDescription entityField = field as EntityFieldDescription;
                     // A condition stored without its entity keeps the field's own entities.
-                    if (fd2e != null && !String.IsNullOrEmpty(entity))
+                    if (entityField != null && !String.IsNullOrEmpty(entity))
                     {
-                        EntityFieldDescription fd3 = fd2e.Duplicate() as EntityFieldDescription;
+                        EntityFieldDescription narrowedField = entityField.Duplicate() as EntityFieldDescription;
                         // This mirrors the per-entity list entries, so the rebuilt field carries
                         // the same single entity and clarifier.
-                        fd3.ReferencedEntities = new[] { entity };
-                        string clarifier = fd2e.ReferencedEntities.Length > 1 ? String.Format(" ({0})", entity) : "";
-                        fd3.FullName = fd3.Label + clarifier;
-                        return fd3;
+                        narrowedField.ReferencedEntities = new[] { entity };
+                        string clarifier = entityField.ReferencedEntities.Length > 1 ? String.Format(" ({0})", entity) : "";
+                        narrowedField.FullName = narrowedField.Label + clarifier;
+                        return narrowedField;
                     }
                 }
-                return fd2;
+                return field;
                  
             }
             
@@ -549,7 +549,7 @@ namespace Excel4Cytetia.Logic
         {
             pnlWhere.Controls.Clear();
             LoadOperators(field);
-            SetOperaor(fromCondition);
+            SetOperator(fromCondition);
             // Records the field and operator the controls below are built for, so that picking
             // another operator of this field builds its own controls.
             PreventReloadingControls(field);
@@ -571,7 +571,7 @@ namespace Excel4Cytetia.Logic
 
         /// <summary>
         /// This is wired to SelectionChangeCommitted, so it runs only on user picks. Index changes
-        /// made in SetOperaor do not reach it.
+        /// made in SetOperator do not reach it.
         /// </summary>
         private void cbOperator_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -627,7 +627,7 @@ namespace Excel4Cytetia.Logic
                 cbOperator.Hide();
         }
 
-        private void SetOperaor(Boolean fromCondition)
+        private void SetOperator(Boolean fromCondition)
         {
             if (fromCondition)
             {

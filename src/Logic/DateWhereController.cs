@@ -51,12 +51,12 @@ namespace Excel4Cytetia.Logic
                     controls.Add(upper);
                     if (Enum.GetNames(typeof(DateRanges)).Contains(op))
                     {
-                        DateTime t1, t2;
+                        DateTime lowerBound, upperBound;
                         // A named range fills both pickers from its computed bounds and locks
                         // them, because the range alone defines the condition.
-                        DateRangeCondition.GetBounds(op, out t1, out t2, this.account);
-                        lower.Value = t1;
-                        upper.Value = t2;
+                        DateRangeCondition.GetBounds(op, out lowerBound, out upperBound, this.account);
+                        lower.Value = lowerBound;
+                        upper.Value = upperBound;
                         lower.Enabled = upper.Enabled = false;
                     }
                     
@@ -92,14 +92,14 @@ namespace Excel4Cytetia.Logic
             else if (cond is DateRangeCondition)
             {
 
-                DateTime t1, t2;
+                DateTime lowerBound, upperBound;
                 // The bounds are computed afresh from the range, so the shown dates follow the
                 // current date rather than the dates used when the condition was saved.
-                DateRangeCondition.GetBounds(((DateRangeCondition)cond).DateRange, out t1, out t2, this.account);
+                DateRangeCondition.GetBounds(((DateRangeCondition)cond).DateRange, out lowerBound, out upperBound, this.account);
                 var lower = pnlWhere.Controls[0] as DateTimePicker;
                 var upper = pnlWhere.Controls[2] as DateTimePicker;
-                lower.Value = t1;
-                upper.Value = t2;
+                lower.Value = lowerBound;
+                upper.Value = upperBound;
                 
             }
 

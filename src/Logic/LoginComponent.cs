@@ -104,28 +104,28 @@ namespace Excel4Cytetia.Logic
                 try
                 {                    
 
-                    var loginDone = false;
+                    var canLoginSilently = false;
                     if (!UseFederatedAuth)
                     {
                         // Check locally
-                        var x1 = DateTime.Parse(this.SecuritySetOn);
-                        int days;
-                        if (!Int32.TryParse(CytetiaAccounts.RememberPasswordFor, out days))
+                        var securitySetOnDate = DateTime.Parse(this.SecuritySetOn);
+                        int rememberDays;
+                        if (!Int32.TryParse(CytetiaAccounts.RememberPasswordFor, out rememberDays))
                         {
-                            days = 7;
+                            rememberDays = 7;
                         }
 
-                        var x2 = (DateTime.Today - x1.Date).Days;
-                        loginDone = ((days == 0) ||
-                                    ((x2 >= 0)
-                                    && !(x2 > days)));
+                        var daysSinceSet = (DateTime.Today - securitySetOnDate.Date).Days;
+                        canLoginSilently = ((rememberDays == 0) ||
+                                    ((daysSinceSet >= 0)
+                                    && !(daysSinceSet > rememberDays)));
                     }
                     else
                     {
-                        loginDone = OrganizationNumber != 0;
+                        canLoginSilently = OrganizationNumber != 0;
                     }
                     
-                        if ((loginDone)
+                        if ((canLoginSilently)
                             && (Login(UserName, Password, Properties.Settings.Default.UseProxy, Properties.Settings.Default.Proxy, null, null).ResultCode == LoginResults.Success))
                         {
                             SecuritySetOn = DateTime.Now.ToString();
@@ -161,23 +161,21 @@ namespace Excel4Cytetia.Logic
                 ICredentials credentials;
                 if (!string.IsNullOrEmpty(proxyUser) || !string.IsNullOrEmpty(proxyPassword))
                 {
-                    ICredentials iCredentials = new NetworkCredential(proxyUser, proxyPassword);
-                    credentials = iCredentials;
+                    credentials = new NetworkCredential(proxyUser, proxyPassword);
                 }
                 else
                 {
                     credentials = CredentialCache.DefaultCredentials;
                 }
-                ICredentials icred = credentials;
                 IWebProxy webp;
                 if (!string.IsNullOrEmpty(proxy))
                 {
-                    webp = new WebProxy(proxy, true, null, icred);
+                    webp = new WebProxy(proxy, true, null, credentials);
                 }
                 else
                 {
                     webp = WebRequest.GetSystemWebProxy();
-                    webp.Credentials = icred;  //Sets default credentials.
+                    webp.Credentials = credentials;  //Sets default credentials.
                 }
 
                 Service.Proxy = webp;
@@ -186,16 +184,16 @@ namespace Excel4Cytetia.Logic
 
         public LoginResponse Login(string userName, string pass, bool useProxy, string proxy, string proxyUser = null, string proxyPassword = null, bool? useFederatedAuth = null)
         {
-            var x = new LoggingIn();
-            var visible = true;
+            var loggingInForm = new LoggingIn();
+            var loggingInShown = true;
             try
             {
-                x.Show();
+                loggingInForm.Show();
                 Application.DoEvents();
             }
             catch
             {
-                visible = false;
+                loggingInShown = false;
             }
             UserName = userName;
             Password = pass;
@@ -222,9 +220,9 @@ namespace Excel4Cytetia.Logic
                     else
                         if (!string.IsNullOrEmpty(OAuthToken))
                         {
-                            var te = new NameValueCollection { { CytetiaProvider.GetTokenCookieName(), OAuthToken } };
+                            var tokenCookies = new NameValueCollection { { CytetiaProvider.GetTokenCookieName(), OAuthToken } };
                             var wifApp = CytetiaProvider.GetAppUrlForOrganizationId(this.OrganizationNumber);
-                            var sessionKey = CytetiaProvider.Get(te, wifApp, OrganizationNumber).GetSessionKey();
+                            var sessionKey = CytetiaProvider.Get(tokenCookies, wifApp, OrganizationNumber).GetSessionKey();
                             this.Service.Session = new SessionHeader
                             {
                                 ID = sessionKey
@@ -292,7 +290,7 @@ namespace Excel4Cytetia.Logic
 
                 // Update the "Signed on" label, with the user's name
                 ((Ribbon1)Globals.Ribbons.First()).SetUserName();
-                x.AccountName = OrgName + " (" + UserDisplayName + ")";
+                loggingInForm.AccountName = OrgName + " (" + UserDisplayName + ")";
                 queryComponent = null;
                 // Get types. 
                 QueryObject.GetEntityDetails(); 
@@ -309,8 +307,8 @@ namespace Excel4Cytetia.Logic
             }
             finally
             {
-                if (visible) x.Close();
-                x.Dispose();
+                if (loggingInShown) loggingInForm.Close();
+                loggingInForm.Dispose();
             }
 
             // Check client version.

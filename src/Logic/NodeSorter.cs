@@ -15,9 +15,9 @@ namespace Excel4Cytetia.Logic
             TreeNode tx = x as TreeNode;
             TreeNode ty = y as TreeNode;
             
-            var imageX = tx.Nodes.Count == 0 ? 0 : tx.Text.ToLower().Contains(SearchText) ? 1 : 2;
-            var imageY = ty.Nodes.Count == 0 ? 0 : ty.Text.ToLower().Contains(SearchText) ? 1 : 2;
-            return String.Compare(imageX.ToString() + tx.Text, imageY.ToString() + ty.Text);
+            var rankX = tx.Nodes.Count == 0 ? 0 : tx.Text.ToLower().Contains(SearchText) ? 1 : 2;
+            var rankY = ty.Nodes.Count == 0 ? 0 : ty.Text.ToLower().Contains(SearchText) ? 1 : 2;
+            return String.Compare(rankX.ToString() + tx.Text, rankY.ToString() + ty.Text);
             
         }
 

@@ -19,8 +19,7 @@ namespace Excel4Cytetia.Logic
 
         public override object ParseValue(params Control[] controls)
         {
-            decimal dec = ((NumericUpDown)controls[0]).Value;
-            return dec;
+            return ((NumericUpDown)controls[0]).Value;
         }
 
         public void SetWhereControls(ICondition cond, Panel pnlWhere)

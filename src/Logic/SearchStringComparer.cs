@@ -14,10 +14,10 @@ namespace Excel4Cytetia.Logic
 
 			// A value starting with SearchText gets prefix "0", any other "1", so prefix matches
 			// sort first and ties fall back to the text itself.
-			string xValue = xString.StartsWith(SearchText, StringComparison.CurrentCultureIgnoreCase) ? "0" : "1";
-			string yValue = yString.StartsWith(SearchText, StringComparison.CurrentCultureIgnoreCase) ? "0" : "1";
+			string xPrefix = xString.StartsWith(SearchText, StringComparison.CurrentCultureIgnoreCase) ? "0" : "1";
+			string yPrefix = yString.StartsWith(SearchText, StringComparison.CurrentCultureIgnoreCase) ? "0" : "1";
 			// Example: search "ab" puts "Abc" (key "0Abc") before "Xab" (key "1Xab").
-			return string.Compare(xValue + xString, yValue + yString, true);
+			return string.Compare(xPrefix + xString, yPrefix + yString, true);
 		}
 	}
 }

@@ -63,7 +63,7 @@ namespace Excel4Cytetia.Logic
             if (ExtraOperators.Is_Not_Null.Equal(op) || ExtraOperators.Is_Null.Equal(op))
                 controls = new Control[0] { };
             else
-                controls = whereController.GetWhereControls((Object)op, (Object)fd, (Object)pnlWhere, (Object)EntityName);
+                controls = whereController.GetWhereControls(op, fd, pnlWhere, EntityName);
 
             // and start re-organizing from bottom to top, right to left
             int _nextPositionFromLeft = 1;
@@ -182,12 +182,12 @@ namespace Excel4Cytetia.Logic
                     {
                         ExtraOperators.Is_Null.ToString(),
                         ExtraOperators.Is_Not_Null.ToString(),
-                        (object)Operator.Equal,
-                        (object)Operator.NotEqual,
-                        (object)Operator.LessThan,
-                        (object)Operator.GreaterThan,
-                        (object)Operator.LessThanOrEqual,
-                        (object)Operator.GreaterThanOrEqual,
+                        Operator.Equal,
+                        Operator.NotEqual,
+                        Operator.LessThan,
+                        Operator.GreaterThan,
+                        Operator.LessThanOrEqual,
+                        Operator.GreaterThanOrEqual,
                     }.Spacify();
 
                 case "String":
@@ -195,12 +195,12 @@ namespace Excel4Cytetia.Logic
                     {
                         ExtraOperators.Is_Null.ToString(),
                         ExtraOperators.Is_Not_Null.ToString(),
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.Equal,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.NotEqual,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.LessThan,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.GreaterThan,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.LessThanOrEqual,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.GreaterThanOrEqual,
+                        Excel4Cytetia.CytetiaSvc.Operator.Equal,
+                        Excel4Cytetia.CytetiaSvc.Operator.NotEqual,
+                        Excel4Cytetia.CytetiaSvc.Operator.LessThan,
+                        Excel4Cytetia.CytetiaSvc.Operator.GreaterThan,
+                        Excel4Cytetia.CytetiaSvc.Operator.LessThanOrEqual,
+                        Excel4Cytetia.CytetiaSvc.Operator.GreaterThanOrEqual,
                         Excel4Cytetia.CytetiaSvc.Operator.BeginsWith,
                         Excel4Cytetia.CytetiaSvc.Operator.EndsWith,
                         Excel4Cytetia.CytetiaSvc.Operator.Contains,
@@ -211,12 +211,12 @@ namespace Excel4Cytetia.Logic
                     {
                         ExtraOperators.Is_Null.ToString(),
                         ExtraOperators.Is_Not_Null.ToString(),
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.Equal,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.NotEqual,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.LessThan,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.GreaterThan,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.LessThanOrEqual,
-                        (object)Excel4Cytetia.CytetiaSvc.Operator.GreaterThanOrEqual
+                        Excel4Cytetia.CytetiaSvc.Operator.Equal,
+                        Excel4Cytetia.CytetiaSvc.Operator.NotEqual,
+                        Excel4Cytetia.CytetiaSvc.Operator.LessThan,
+                        Excel4Cytetia.CytetiaSvc.Operator.GreaterThan,
+                        Excel4Cytetia.CytetiaSvc.Operator.LessThanOrEqual,
+                        Excel4Cytetia.CytetiaSvc.Operator.GreaterThanOrEqual
                     }.Spacify();
             }
         }
