@@ -45,7 +45,7 @@ namespace Excel4Cytetia.CytetiaSvc
         {
             // All ids are sent as one EntityId that joins their values with ';'. The type name
             // comes from the first entry, so the list must be non-empty and share one type.
-            EntityId stringValue = new EntityId()
+            EntityId joinedIds = new EntityId()
             {
                 TypeName = Idies[0].TypeName,
                 Value = string.Join(";", Idies.Select(id => id.Value).ToArray())
@@ -56,7 +56,7 @@ namespace Excel4Cytetia.CytetiaSvc
                 Operator = Operator.In,
                 RightExpression = new ConstantExpression()
                 {
-                    Value = stringValue
+                    Value = joinedIds
                 }
             };
         }
@@ -226,8 +226,8 @@ namespace Excel4Cytetia.CytetiaSvc
             DateTime firstDayOfThisQuarter = firstDayOfThisMonth.AddMonths(-((firstDayOfThisMonth.Month - 1) % 3));
             // DayOfWeek counts Sunday as 0, so this is always the Sunday on or before today. The
             // week cases then add the account's start day on top of it.
-            DateTime fisrtDayOfThisWeek = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
-            DateTime daysShift = DateTime.Today;
+            DateTime firstDayOfThisWeek = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
+            DateTime today = DateTime.Today;
             switch (Range)
             {
                 case DateRanges.Last_Month:
@@ -325,60 +325,60 @@ namespace Excel4Cytetia.CytetiaSvc
                     // Monday), today belongs to the week that started the week before.
                     if ((int)DateTime.Today.DayOfWeek < (int)account.CalendarInfo.WeekStartsOn)
                         relAdjust -= 7;
-                    lowerBound = fisrtDayOfThisWeek.AddDays(relAdjust);
-                    upperBound = fisrtDayOfThisWeek.AddDays(7 + relAdjust);
+                    lowerBound = firstDayOfThisWeek.AddDays(relAdjust);
+                    upperBound = firstDayOfThisWeek.AddDays(7 + relAdjust);
                     break;
                 case DateRanges.Today:
-                    lowerBound = daysShift;
-                    upperBound = daysShift.AddDays(1);
+                    lowerBound = today;
+                    upperBound = today.AddDays(1);
                     break;
                 case DateRanges.Yesterday:
-                    lowerBound = daysShift.AddDays(-1);
-                    upperBound = daysShift;
+                    lowerBound = today.AddDays(-1);
+                    upperBound = today;
                     break;
                 case DateRanges.Tomorrow:
-                    lowerBound = daysShift.AddDays(1);
-                    upperBound = daysShift.AddDays(2);
+                    lowerBound = today.AddDays(1);
+                    upperBound = today.AddDays(2);
                     break;
                 case DateRanges.Last_7_Days:
-                    lowerBound = daysShift.AddDays(-7);
-                    upperBound = daysShift;
+                    lowerBound = today.AddDays(-7);
+                    upperBound = today;
                     break;
                 case DateRanges.Last_30_days:
-                    lowerBound = daysShift.AddDays(-30);
-                    upperBound = daysShift;
+                    lowerBound = today.AddDays(-30);
+                    upperBound = today;
                     break;
                 case DateRanges.Last_60_Days:
-                    lowerBound = daysShift.AddDays(-60);
-                    upperBound = daysShift;
+                    lowerBound = today.AddDays(-60);
+                    upperBound = today;
                     break;
                 case DateRanges.Last_90_Days:
-                    lowerBound = daysShift.AddDays(-90);
-                    upperBound = daysShift;
+                    lowerBound = today.AddDays(-90);
+                    upperBound = today;
                     break;
                 case DateRanges.Last_120_Days:
-                    lowerBound = daysShift.AddDays(-120);
-                    upperBound = daysShift;
+                    lowerBound = today.AddDays(-120);
+                    upperBound = today;
                     break;
                 case DateRanges.Next_7_Days:
-                    lowerBound = daysShift;
-                    upperBound = daysShift.AddDays(7);
+                    lowerBound = today;
+                    upperBound = today.AddDays(7);
                     break;
                 case DateRanges.Next_30_days:
-                    lowerBound = daysShift;
-                    upperBound = daysShift.AddDays(30);
+                    lowerBound = today;
+                    upperBound = today.AddDays(30);
                     break;
                 case DateRanges.Next_60_Days:
-                    lowerBound = daysShift;
-                    upperBound = daysShift.AddDays(60);
+                    lowerBound = today;
+                    upperBound = today.AddDays(60);
                     break;
                 case DateRanges.Next_90_Days:
-                    lowerBound = daysShift;
-                    upperBound = daysShift.AddDays(90);
+                    lowerBound = today;
+                    upperBound = today.AddDays(90);
                     break;
                 case DateRanges.Next_120_Days:
-                    lowerBound = daysShift;
-                    upperBound = daysShift.AddDays(120);
+                    lowerBound = today;
+                    upperBound = today.AddDays(120);
                     break;
 
                 // Any value not listed gives a range anchored on the current moment. After the

@@ -25,10 +25,10 @@ namespace Excel4Cytetia.CytetiaSvc {
                 if (account == null || account.OrgId != AccountId || account.OrgName != AccountName)
                 {
                     // AccountId and AccountName might be wrong - attempt to update them from the actual session
-                    var a =  Logic.CytetiaAccounts.GetAccountOrDefault(AccountId);
-                    if (a != null)
+                    var accountService =  Logic.CytetiaAccounts.GetAccountOrDefault(AccountId);
+                    if (accountService != null)
                     {
-                        account = a.account;
+                        account = accountService.account;
                         if (!string.IsNullOrEmpty(account.OrgId))
                         {
                             AccountId = account.OrgId;
