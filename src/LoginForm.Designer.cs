@@ -39,8 +39,7 @@ namespace Excel4Cytetia
 
 		public LoginForm()
 		{
-			var acc = Excel4Cytetia.Logic.CytetiaAccounts.DefaultService;
-			FormInit(acc);
+			FormInit(Excel4Cytetia.Logic.CytetiaAccounts.DefaultService);
 		}
 
 		public LoginForm(Excel4Cytetia.Logic.AccountService service, bool hideMultiAccount = false)
@@ -68,14 +67,14 @@ namespace Excel4Cytetia
 						+ "          This is more secure because if even someone uses your saved credentials on Excel they can't access your ObviVel account.\n"
 						+ "Unchecked - You'll be logged to ObviVel automatically when you double click 'View in ObviVel'."
 						, pictureBox1, 0, 20);
-			pictureBox1.MouseLeave += (object sender, EventArgs argumsnts) => toolTip1.Hide(pictureBox1);
+			pictureBox1.MouseLeave += (object sender, EventArgs arguments) => toolTip1.Hide(pictureBox1);
 			pictureBox2.MouseHover += (object sender, EventArgs arguments) =>
 				toolTip1.Show("Enable this option if you have several ObviVel accounts and want to aggregate data from both in reports.",
 						pictureBox2, 0, 20);
-			pictureBox2.MouseLeave += (object sender, EventArgs argumsnts) => toolTip1.Hide(pictureBox2);
+			pictureBox2.MouseLeave += (object sender, EventArgs arguments) => toolTip1.Hide(pictureBox2);
 			pictureBox3.MouseHover += (object sender, EventArgs arguments) => toolTip1.Show("If you login with Federated Authentication (often referred to as Single Sign On, SSO) – use this option."
 				, pictureBox3, 0, 20);
-			pictureBox3.MouseLeave += (object sender, EventArgs argumsnts) => toolTip1.Hide(pictureBox3);
+			pictureBox3.MouseLeave += (object sender, EventArgs arguments) => toolTip1.Hide(pictureBox3);
 
 			Init(service);
 		}
@@ -196,7 +195,7 @@ namespace Excel4Cytetia
 					accountService.account = new Excel4Cytetia.Logic.LoginComponent(accountService);
 				}
 
-				var LoginResult = accountService.account.Login(
+				var loginResponse = accountService.account.Login(
 					tbUser.Text,
 					tbPassword.Text,
 					Excel4Cytetia.Properties.Settings.Default.UseProxy,
@@ -206,34 +205,34 @@ namespace Excel4Cytetia
 					);
 
 
-				if (LoginResult.ResultCode == Excel4Cytetia.Logic.LoginComponent.LoginResults.Update)
+				if (loginResponse.ResultCode == Excel4Cytetia.Logic.LoginComponent.LoginResults.Update)
 				{
-					var mandatory = LoginResult.LoginResult.ClientVersionInfo.MustUpgrade;
+					var mandatory = loginResponse.LoginResult.ClientVersionInfo.MustUpgrade;
 
-					var dr = MessageBox.Show(this, LoginResult.Message, "ObviVel Client",
+					var dr = MessageBox.Show(this, loginResponse.Message, "ObviVel Client",
 						mandatory ? MessageBoxButtons.OKCancel : MessageBoxButtons.YesNo,
 						mandatory ? MessageBoxIcon.Warning : MessageBoxIcon.Information,
 						MessageBoxDefaultButton.Button1);
 
 					if (dr == DialogResult.OK || dr == DialogResult.Yes)
 					{
-						System.Diagnostics.Process.Start(LoginResult.LoginResult.ClientVersionInfo.Url);
+						System.Diagnostics.Process.Start(loginResponse.LoginResult.ClientVersionInfo.Url);
 						Application.Exit();
 					}
 					if (mandatory) return;
 				}
 				// A declined optional update goes on as a successful login.
-				if (LoginResult.ResultCode == Excel4Cytetia.Logic.LoginComponent.LoginResults.Error)
+				if (loginResponse.ResultCode == Excel4Cytetia.Logic.LoginComponent.LoginResults.Error)
 				{
-					MessageBox.Show(LoginResult.Message, "Error!");
+					MessageBox.Show(loginResponse.Message, "Error!");
 					DialogResult = DialogResult.None;
 				}
 				else
 				{
 					DialogResult = DialogResult.OK;
-					accountService.Id = LoginResult.OrgId;
-					accountService.Name = LoginResult.OrgName;
-					accountService.UserDisplayName = LoginResult.UserDisplayName;
+					accountService.Id = loginResponse.OrgId;
+					accountService.Name = loginResponse.OrgName;
+					accountService.UserDisplayName = loginResponse.UserDisplayName;
 					accountService.UseFederatedAuth = chkConnectFA.Checked;
 
 					if (cbSavePass.Checked)
@@ -488,7 +487,6 @@ namespace Excel4Cytetia
 					if (result == DialogResult.OK)
 					{
 						var token = SSO.Token;
-						var secret = SSO.Secret;
 						accountService.OauthToken = token;
 						accountService.UseFederatedAuth = true;
 
