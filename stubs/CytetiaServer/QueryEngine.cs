@@ -575,14 +575,14 @@ namespace CytetiaServer
             }
             return Atoms(v).Any(a =>
             {
-                int c2 = CompareValue(v, a, right);
+                int comparison = CompareValue(v, a, right);
                 switch (op)
                 {
-                    case "Equal": return c2 == 0;
-                    case "LessThan": return c2 < 0;
-                    case "GreaterThan": return c2 > 0;
-                    case "LessThanOrEqual": return c2 <= 0;
-                    case "GreaterThanOrEqual": return c2 >= 0;
+                    case "Equal": return comparison == 0;
+                    case "LessThan": return comparison < 0;
+                    case "GreaterThan": return comparison > 0;
+                    case "LessThanOrEqual": return comparison <= 0;
+                    case "GreaterThanOrEqual": return comparison >= 0;
                     default: throw new FaultException("Unsupported operator " + op);
                 }
             });

@@ -488,13 +488,13 @@ namespace Microsoft.Office.Interop.Excel
 
         public object Color
         {
-            get { Cell cell = range.sheet.GetCell(range.row1, range.col1, false); return cell == null || cell.FontColor == null ? (object)0 : cell.FontColor; }
+            get { Cell cell = range.sheet.GetCell(range.row1, range.col1, false); return cell == null || cell.FontColor == null ? 0 : cell.FontColor; }
             set { range.ForEachPosition(cell => cell.FontColor = value); }
         }
 
         public object Underline
         {
-            get { Cell cell = range.sheet.GetCell(range.row1, range.col1, false); return cell == null || cell.FontUnderline == null ? (object)false : cell.FontUnderline; }
+            get { Cell cell = range.sheet.GetCell(range.row1, range.col1, false); return cell == null || cell.FontUnderline == null ? false : cell.FontUnderline; }
             set { range.ForEachPosition(cell => cell.FontUnderline = value); }
         }
     }
